@@ -1,0 +1,169 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Threading;
+
+namespace BribeRix
+{
+    /// <summary>
+    /// Debug reader for CA firmware. It uses the CAV1DebugData addresses and the read8_r/read16_r
+    /// calls, with pauses between accesses.
+    /// </summary>
+    public class CAXDebugGetter : BaseDebugGetter, IDebugResponseGetter
+    {
+        private ISensor sensor;
+
+        public ISensor Sensor
+        {
+            get
+            {
+                return sensor;
+            }
+            set
+            {
+                sensor = value;
+            }
+        }
+
+        public event ProgressChangedEventHandler ProgressChanged;
+
+        public event InformationEventHandler UploadInformation;
+
+        public CAXDebugGetter(ISensor sensor)
+        {
+            this.sensor = sensor;
+        }
+
+        protected override void ReportProgress(object state)
+        {
+            ProgressChangedEventArgs e = state as ProgressChangedEventArgs;
+            OnProgressChanged(e);
+        }
+
+        protected override void OnProgressChanged(ProgressChangedEventArgs e)
+        {
+            if (ProgressChanged != null)
+            {
+                ProgressChanged(e);
+            }
+        }
+
+        protected override void OnUploadInformation(string data)
+        {
+            if (UploadInformation != null)
+            {
+                UploadInformation(this, data);
+            }
+        }
+
+        public SensorDebugResponse getDebugResponse()
+        {
+            // Mode-change timeouts and failures propagate to the caller before any read is
+            // attempted.
+            try
+            {
+                sensor.EnterK0Mode();
+                // Waits 600 ms after entering K0 before the first read.
+                Thread.Sleep(600);
+            }
+            catch (TimeoutException ex2)
+            {
+                throw ex2;
+            }
+            catch (SensorModeChangeFailException ex)
+            {
+                throw ex;
+            }
+            SensorDebugResponse response = new SensorDebugResponse();
+            CAXSensor sensorCommandObject = new CAXSensor(sensor);
+            ushort address = 0;
+            Array values = Enum.GetValues(typeof(CAV1DebugData));
+            int i = 0;
+            try
+            {
+                foreach (object item in values)
+                {
+                    // A 30 ms gap precedes every read.
+                    Thread.Sleep(30);
+                    string name = Enum.GetName(typeof(CAV1DebugData), item);
+                    OnUploadInformation(string.Format("Read " + name + "\r\n"));
+                    ushort rawValue = 0;
+                    string strValue = "";
+                    address = (ushort)item;
+                    switch (address)
+                    {
+                        case 59:
+                            rawValue = sensorCommandObject.getAlarm();
+                            if (rawValue > 10000)
+                            {
+                                // Unlike the AL getters, this divides by 1000, so 15000 shows as
+                                // "15.00%". The threshold is still 10000.
+                                strValue = ((float)rawValue / 1000f).ToString(".00") + "%";
+                            }
+                            else
+                            {
+                                strValue = rawValue + " ppm";
+                            }
+                            break;
+                        case 57:
+                            rawValue = sensorCommandObject.getLimit();
+                            if (rawValue > 10000)
+                            {
+                                strValue = ((float)rawValue / 1000f).ToString(".00") + "%";
+                            }
+                            else
+                            {
+                                strValue = rawValue + " ppm";
+                            }
+                            break;
+                        // rawValue stays 0 for auto-cal, so its stored bytes are zero.
+                        case 111:
+                            strValue = sensorCommandObject.getAutocalInfo().ToString();
+                            break;
+                        case 0:
+                            rawValue = sensor.read8_r(address);
+                            strValue = rawValue.ToString();
+                            break;
+                        case 43:
+                            rawValue = sensorCommandObject.getZero();
+                            strValue = rawValue.ToString();
+                            break;
+                        case 61:
+                            rawValue = sensorCommandObject.getFilter();
+                            strValue = rawValue.ToString();
+                            break;
+                        case 45:
+                            rawValue = sensorCommandObject.getMask();
+                            strValue = rawValue.ToString();
+                            break;
+                        default:
+                            rawValue = sensor.read16_r(address);
+                            strValue = rawValue.ToString();
+                            break;
+                    }
+                    // Progress is reported before counting the current item, so it stops short of
+                    // 100.
+                    ProgressChangedEventArgs progress = new ProgressChangedEventArgs(100 * i / values.GetLength(0), null);
+                    ReportProgress(progress);
+                    i++;
+                    byte[] bytes = BitConverter.GetBytes(rawValue);
+                    response.add(new SensorDebugParameter(address, bytes.Count(), bytes, name, strValue));
+                }
+            }
+            catch (Exception ex3)
+            {
+                // Any read failure ends the loop early. The partial response is still returned,
+                // and the failing address is written to the console.
+                Console.WriteLine(ex3.Message + "\nAttempted to Read from EEPROM location {0}", (int)address);
+            }
+            finally
+            {
+                // Runs even after a failed read, so the sensor is always sent back toward K1 after
+                // a 20 ms pause.
+                Thread.Sleep(20);
+                sensor.EnterK1Mode();
+            }
+            return response;
+        }
+    }
+}
