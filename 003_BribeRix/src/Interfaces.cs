@@ -33,20 +33,6 @@ namespace BribeRix
         ushort getZero();
         bool FactoryReset();
     }
-    /// <summary>
-    /// Writes calibration data and thresholds into one sensor. Set alarm and limit before calling
-    /// doUpload, because it writes both as well.
-    /// </summary>
-    public interface ICalibrationFileUploader
-    {
-        UploadResult doUpload();
-
-        ushort alarm { get; set; }
-        ushort limit { get; set; }
-        event ProgressChangedEventHandler ProgressChanged;
-        event InformationEventHandler UploadInformation;
-    }
-
     public interface ICalibrationFile
     {
         List<MemoryLocation> sensorMemoryData { get; }

@@ -3,8 +3,6 @@ using System.ComponentModel;
 
 namespace BribeRix
 {
-    public delegate void InformationEventHandler(object sender, string data);
-    
     /// <summary>
     /// Defaults to Fail, so a result returned before any outcome is set reads as a failure.
     /// </summary>
@@ -14,6 +12,10 @@ namespace BribeRix
         public PassFail passFail = PassFail.Fail;
     }
 
+    /// <summary>
+    /// Writes calibration data and thresholds into one sensor. Set alarm and limit before calling
+    /// doUpload, because it writes both as well.
+    /// </summary>
     public interface ICalibrationFileUploader
     {
         
