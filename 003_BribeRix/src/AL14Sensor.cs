@@ -104,11 +104,11 @@ namespace BribeRix
                 }
                 if (sensor.read8(18) == 1)
                 {
-                    sensor.Send("M 4166\r\n");
+                    sensor.SendStringGetResponse("M 4166\r\n");
                 }
                 else
                 {
-                    sensor.Send("M 6\r\n");
+                    sensor.SendStringGetResponse("M 6\r\n");
                 }
                 // The S command's reply must contain "S" and no "?".
                 response = sensor.SendStringGetResponse("S 8192\r\n");

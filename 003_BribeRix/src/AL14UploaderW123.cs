@@ -80,7 +80,7 @@ namespace BribeRix
                 {
                     OnUploadInformation(string.Format("Could not find {0}\r\n", path));
                     OnUploadInformation(string.Format("Using fileserver.example copy\r\n"));
-                    path = string.Format(@"\\10.10.1.201\Production_Data\Production Data\Calibration Folders\D{0}\", sensorSerialNumber);
+                    path = string.Format(@"\\{1}\Production_Data\Production Data\Calibration Folders\D{0}\", sensorSerialNumber, System.Configuration.ConfigurationManager.AppSettings["ProductionDataServer"] ?? "10.10.1.201");
                 }
                 sensor.EnterK0Mode();
                 OnUploadInformation(string.Format("Keeping Sensor Awake In K 0 Mode\r\n"));

@@ -100,11 +100,11 @@ namespace BribeRix
                 // The byte at address 18 chooses between the two M commands.
                 if (sensor.read8(18) == 1)
                 {
-                    sensor.Send("M 4166\r\n");
+                    sensor.SendStringGetResponse("M 4166\r\n");
                 }
                 else
                 {
-                    sensor.Send("M 6\r\n");
+                    sensor.SendStringGetResponse("M 6\r\n");
                 }
                 response = sensor.SendStringGetResponse("S 8192\r\n");
                 if (!response.Contains("S") || response.Contains("?"))

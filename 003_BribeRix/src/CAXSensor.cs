@@ -129,11 +129,11 @@ namespace BribeRix
                 // Uses the _r read variant for the byte at 18, unlike the AL classes.
                 if (sensor.read8_r(18) == 1)
                 {
-                    sensor.Send("M 4166\r\n");
+                    sensor.SendStringGetResponse("M 4166\r\n");
                 }
                 else
                 {
-                    sensor.Send("M 6\r\n");
+                    sensor.SendStringGetResponse("M 6\r\n");
                 }
                 response = sensor.SendStringGetResponse("S 8192\r\n");
                 if (!response.Contains("S") || response.Contains("?"))

@@ -106,7 +106,7 @@ namespace BribeRix
 
             // Each sensor's folder on the production share is named from its serial number, for
             // example D12345.
-            string sensorFolderLocation = string.Format("\\\\203.0.113.10\\Production_Data\\Production Data\\Calibration Folders\\D{0}\\", sensorSerialNumber);
+            string sensorFolderLocation = string.Format("\\\\{1}\\Production_Data\\Production Data\\Calibration Folders\\D{0}\\", sensorSerialNumber, System.Configuration.ConfigurationManager.AppSettings["ProductionDataServer"] ?? "203.0.113.10");
 
             // In K 0 mode the sensor holds still for memory commands. Writing 1 to address 15
             // keeps it awake during the upload.

@@ -283,10 +283,36 @@ namespace BribeRix
         public event getDebugDataAsyncCompletedEventHandler getDebugDataAsyncCompleted;
 
         /// <summary>
-        /// Asynchronous retrieval of debug data; currently does nothing
+        /// Asynchronous retrieval of debug data
         /// </summary>
         public void getDebugDataAsync()
         {
+            try
+            {
+                debugGetterDelegate DebugGetterDelegate = new debugGetterDelegate(DebugGetterFactory.Create);
+                DebugGetterDelegate.BeginInvoke(this, new AsyncCallback(debugGetterCallBack), DebugGetterDelegate);
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// Handles the event when the debug data has been read
+        /// </summary>
+        /// <param name="result"></param>
+        private void debugGetterCallBack(IAsyncResult result)
+        {
+            IDebugResponseGetter debugGetter = ((debugGetterDelegate)result.AsyncState).EndInvoke(result);
+            ProgressChangedEventHandler progressHandler = (e) => ReportProgress(e);
+            InformationEventHandler informationHandler = (o, s) => OnSensorInformation(s);
+            debugGetter.ProgressChanged += progressHandler;
+            debugGetter.UploadInformation += informationHandler;
+            SensorDebugResponse response = debugGetter.getDebugResponse();
+            debugGetter.ProgressChanged -= progressHandler;
+            debugGetter.UploadInformation -= informationHandler;
+
+            OnGetDebugDataAsyncCompleted(new getDebugDataAsyncCompletedCompletedEventArgs(response));
         }
 
         /// <summary>
