@@ -54,13 +54,17 @@ namespace Devices
         protected abstract void Command(string command);
 
         /// <summary>
-        /// Calls tick under the state lock every period, until Every is called again.
+        /// Calls tick under the state lock every period, until Every is called again; a tick already
+        /// waiting for the lock then does nothing.
         /// </summary>
         protected void Every(int periodMs, Action tick)
         {
             if (ticker != null)
                 ticker.Dispose();
-            ticker = tick == null ? null : new Timer(_ => { lock (state) tick(); }, null, periodMs, periodMs);
+            Timer timer = null;
+            if (tick != null)
+                timer = new Timer(_ => { lock (state) if (ticker == timer) tick(); }, null, periodMs, periodMs);
+            ticker = timer;
         }
 
         protected void Write(string line)
