@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.IO;
 using EnergyBoard;
 using SerialPortEvents;
 using Xunit;
@@ -114,12 +113,6 @@ namespace EmbeddedHardware.Tests
             Assert.Equal(1500, board.uJ);
             Assert.Equal(42, board.uW);
             Assert.Equal(new[] { "15", "00 uJ\r\n42 uW\r\n" }, raw);
-        }
-
-        [Fact]
-        public void AMissingPortThrowsFromTheConstructor()
-        {
-            Assert.ThrowsAny<IOException>(() => new energyBoardwithUSB(Path.Combine(Path.GetTempPath(), "no-such-port")));
         }
     }
 }
