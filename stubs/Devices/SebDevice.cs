@@ -1,7 +1,7 @@
 // Stand-in for the sensor evaluation board with its CO2 / temperature / pressure / humidity
 // sensor: readings computed from a drifting CO2 level and the zero point, filter, pressure
-// compensation and hours that the commands set; the board's own % commands and @ are stored in
-// its registers and acknowledged.
+// compensation and hours that the commands set; the board's own % commands and @ are
+// acknowledged, its register writes kept.
 using System;
 using System.Collections.Generic;
 
@@ -9,7 +9,6 @@ namespace Devices
 {
     class SebDevice : Device
     {
-        readonly Dictionary<string, string> stored = new Dictionary<string, string>();
         readonly Dictionary<int, int> registers = new Dictionary<int, int>();
         readonly DateTime started = DateTime.Now;
         int zeroOffset;
@@ -134,13 +133,7 @@ namespace Devices
                     Write(" " + command);
                     break;
                 default:
-                    if (!command.StartsWith("%") && !command.StartsWith("@"))
-                    {
-                        Write(" ?");
-                        break;
-                    }
-                    stored[words[0]] = command;
-                    Write(" " + command);
+                    Write(command.StartsWith("%") || command.StartsWith("@") ? " " + command : " ?");
                     break;
             }
         }
