@@ -114,5 +114,16 @@ namespace EmbeddedHardware.Tests
             Assert.Equal(42, board.uW);
             Assert.Equal(new[] { "15", "00 uJ\r\n42 uW\r\n" }, raw);
         }
+
+        [Fact]
+        public void ReadsDecimalPowerAndEnergyAbove65535()
+        {
+            EnergyBoard.EnergyBoard board = new EnergyBoard.EnergyBoard();
+
+            board.dataReceive("12.5 uW\r\n70000 uJ\r\n");
+
+            Assert.Equal(12.5f, board.uW);
+            Assert.Equal(70000f, board.uJ);
+        }
     }
 }

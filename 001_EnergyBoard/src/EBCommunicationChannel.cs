@@ -26,8 +26,8 @@ namespace EnergyBoard
         void _serialPort_DataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
         {
             string inData = _serialPort.ReadExisting();
-            // This buffer only grows and nothing in this class reads it.
-            _rxBuffer += inData;
+            // Holds only the latest chunk; nothing in this class reads it.
+            _rxBuffer = inData;
             // The board is fed before channel listeners are told, so readings are updated when
             // DataReceived fires.
             _energyBoard.dataReceive(inData);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO.Ports;
 using System.Text.RegularExpressions;
 
@@ -141,13 +142,13 @@ namespace EnergyBoard
         /// </summary>
         private void parseLine(string line)
         {
-            // Takes only the unsigned digit run right before " uJ", so a sign or decimal part is
-            // dropped; UInt16.Parse throws on more than 65535.
-            Match match = Regex.Match(line, @"\d+(?= uJ)");
-            if (match.Success) uJ = UInt16.Parse(match.Value.ToString());
-            // The uW value is digits only as well, so "12.5 uW" is read as 5.
-            match = Regex.Match(line, @"\d+(?= uW)");
-            if (match.Success) uW = float.Parse(match.Value.ToString());
+            // Takes the unsigned number right before " uJ", with its decimal part if any, so a
+            // sign is dropped.
+            Match match = Regex.Match(line, @"\d+(\.\d+)?(?= uJ)");
+            if (match.Success) uJ = float.Parse(match.Value.ToString(), CultureInfo.InvariantCulture);
+            // The uW value is read the same way, so "12.5 uW" is read as 12.5.
+            match = Regex.Match(line, @"\d+(\.\d+)?(?= uW)");
+            if (match.Success) uW = float.Parse(match.Value.ToString(), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
