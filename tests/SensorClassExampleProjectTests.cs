@@ -17,7 +17,8 @@ namespace EmbeddedHardware.Tests
 {
     /// <summary>
     /// The program's window against the seb stand-in, driven through frmMain's own handlers. Dialogs
-    /// are answered OK and their captions kept; a save dialog saves to RecordPath.
+    /// are answered with answer (OK unless a test sets it) and their captions kept; a save dialog
+    /// saves to RecordPath.
     /// </summary>
     public sealed class SensorClassExampleProjectTests : IDisposable
     {
@@ -28,6 +29,7 @@ namespace EmbeddedHardware.Tests
         readonly System.Windows.Forms.Timer answerer = new System.Windows.Forms.Timer { Interval = 100 };
         readonly string RecordPath = Path.Combine(Path.GetTempPath(), "record-" + Guid.NewGuid().ToString("N") + ".csv");
         DeviceOnPty device;
+        DialogResult answer = DialogResult.OK;
 
         public SensorClassExampleProjectTests()
         {
@@ -53,7 +55,7 @@ namespace EmbeddedHardware.Tests
                 if (open.GetType().Name == "MessageBoxForm")
                 {
                     dialogs.Add(open.Text);
-                    open.DialogResult = DialogResult.OK;
+                    open.DialogResult = answer;
                 }
                 else if (open.GetType().Name == "DialogForm")
                 {
@@ -152,6 +154,21 @@ namespace EmbeddedHardware.Tests
             Assert.Equal(2, Get<Chart>("chrtCurrent").Series[0].Points.Count);
             // (800 + 15000 + (4791.6475 - 2) * 750) / 4791.6475
             Assert.Equal("753", Get<TextBox>("txtCurrentDisp").Text);
+        }
+
+        [Fact]
+        public void ShowsTheBlinkCurrentForADecimalPollPeriodAndSkipsAnEmptyOne()
+        {
+            Get<RadioButton>("rbBlinkSensor").Checked = true;
+            TextBox period = Get<TextBox>("txtPolltiming");
+
+            period.Text = "";
+            form.parseLine(" I 09583\r\n");
+            period.Text = "0.5";
+            form.parseLine(" I 09583\r\n");
+
+            // 2 * 9583 / (9583.295 * 0.5)
+            Assert.Equal("4", Get<TextBox>("txtCurrentDisp").Text);
         }
 
         [Fact]
@@ -375,6 +392,13 @@ namespace EmbeddedHardware.Tests
             WaitForLine(" %i 0");
             WaitForLine(" K 00001");
             Assert.Equal("Continuous", Get<TextBox>("txtKMode").Text);
+            Assert.Equal(new[] { "Communication Change" }, dialogs);
+
+            answer = DialogResult.Cancel;
+            Get<RadioButton>("radioI2C").Checked = true;
+            Assert.True(Get<RadioButton>("radioUART").Checked);
+            Assert.True(frmMain.UARTenabled);
+            Assert.Equal(2, dialogs.Count);
         }
 
         [Fact]

@@ -554,15 +554,16 @@ namespace SensorClassExampleProject
 
                     // In Blink mode the sum is divided by 9583.295 times the poll period, where
                     // 9583.295 is twice 4791.6475. For example, a sum of 1,916,659 with a period
-                    // of 10 shows 20. UInt64.Parse throws on an empty or decimal poll period, and
-                    // the line is then dropped. In the other modes, samples not yet received are
+                    // of 10 shows 20. An empty or zero poll period leaves the display as it was.
+                    // In the other modes, samples not yet received are
                     // filled in at 750 each over 4791.6475 slots. For example, 100 samples summing
                     // to 200000 give (200000 + 4691.6475*750)/4791.6475, about 776.09, shown as
                     // 776. Convert.ToInt32 rounds to the nearest integer.
                     if (rbBlinkSensor.Checked)
                     {
-                        UInt64 pollTiming = UInt64.Parse(txtPolltiming.Text);
-                        txtCurrentDisp.Text = Convert.ToInt32(CurrentAverage / (9583.295 * pollTiming)).ToString();
+                        double pollTiming;
+                        if (double.TryParse(txtPolltiming.Text, out pollTiming) && pollTiming > 0)
+                            txtCurrentDisp.Text = Convert.ToInt32(CurrentAverage / (9583.295 * pollTiming)).ToString();
                     }
                     else
                         txtCurrentDisp.Text = Convert.ToInt32((CurrentAverage + (4791.6475 - currentCount) * 750) / 4791.6475).ToString();
@@ -706,7 +707,7 @@ namespace SensorClassExampleProject
 
         private void radioI2C_CheckedChanged(object sender, EventArgs e)
         {
-            if (MessageBox.Show(String.Format("This will disable polling temporarily.\r\nContinue?\r\n"), "Communication Change", MessageBoxButtons.OKCancel) == DialogResult.OK)
+            if (radioI2C.Checked && MessageBox.Show(String.Format("This will disable polling temporarily.\r\nContinue?\r\n"), "Communication Change", MessageBoxButtons.OKCancel) == DialogResult.OK)
             {
                 if (radioI2C.Checked)
                 {
@@ -734,6 +735,13 @@ namespace SensorClassExampleProject
                 }
                     Cursor.Current = Cursors.Default;
                 }
+            }
+            else if (radioI2C.Checked)
+            {
+                // Cancel puts UART back without sending its mode commands again.
+                radioUART.CheckedChanged -= radioUART_CheckedChanged;
+                radioUART.Checked = true;
+                radioUART.CheckedChanged += radioUART_CheckedChanged;
             }
         }
 
