@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using BribeRix;
 using SerialPortEvents;
 using Xunit;
@@ -25,12 +26,11 @@ namespace EmbeddedHardware.Tests
             get { return Cable.Sensor; }
         }
 
-        public SensorOnPty(string firmware, string serial = "12345", bool pump = true)
+        public SensorOnPty(string firmware, string serial = "12345")
         {
             device = new DeviceOnPty("sensor " + firmware + " " + serial);
             Cable = new USBCableWithSensor(device.Port);
-            if (pump)
-                DataReceivedPump.Start(Cable.SerialPort);
+            DataReceivedPump.Start(Cable.SerialPort);
         }
 
         /// <summary>
@@ -106,6 +106,10 @@ namespace EmbeddedHardware.Tests
             // CRC-32/MPEG-2 over the 32-bit words 0x12, 0x34 and, unloaded, 0xFF.
             Assert.Equal(3220857091u, memory.getChecksum(0x100, 0x101));
             Assert.Equal(3769485843u, memory.getChecksum(0x100, 0x102));
+            // The range may end at the top address.
+            Task<uint> top = Task.Run(() => memory.getChecksum(0xFFFF, 0xFFFF));
+            Assert.True(top.Wait(5000), "the checksum did not end");
+            Assert.Equal(memory.getChecksum(0x102, 0x102), top.Result);
         }
 
         [Fact]
@@ -116,6 +120,37 @@ namespace EmbeddedHardware.Tests
             memory.loadFileIntoMemory(path, 0x100);
 
             Assert.Throws<ArgumentException>(() => memory.loadFileIntoMemory(path, 0x100));
+        }
+
+        [Fact]
+        public void ALineThatFailsToParseIsDroppedAndTheNextOnesRead()
+        {
+            Sensor sensor = new Sensor();
+
+            sensor.Receive(" Z 70000\r\n Z 00450\r\n");
+
+            Assert.Equal(450, sensor.ZFiltered);
+        }
+
+        [Fact]
+        public void AsyncCallsCompleteWhenTheSensorDoesNotAnswer()
+        {
+            Sensor sensor = new Sensor();
+            var uploads = new BlockingCollection<uploadCalibrationFilesCompletedEventArgs>();
+            var dumps = new BlockingCollection<getDebugDataAsyncCompletedCompletedEventArgs>();
+            sensor.uploadCalibrationFilesCompleted += (sender, e) => uploads.Add(e);
+            sensor.getDebugDataAsyncCompleted += (sender, e) => dumps.Add(e);
+
+            sensor.uploadCalibrationFilesAsync(1000, 2000);
+            sensor.getDebugDataAsync();
+
+            uploadCalibrationFilesCompletedEventArgs upload;
+            getDebugDataAsyncCompletedCompletedEventArgs dump;
+            Assert.True(uploads.TryTake(out upload, 10000), "the upload did not complete");
+            Assert.True(dumps.TryTake(out dump, 10000), "the debug read did not complete");
+            Assert.Equal(PassFail.Fail, upload.Result.passFail);
+            Assert.IsType<IncorrectSensorCommandException>(upload.Error);
+            Assert.Null(dump.Result);
         }
     }
 
@@ -225,6 +260,20 @@ namespace EmbeddedHardware.Tests
         }
 
         [Fact]
+        public void ADebugReadThatFailsStillReturnsTheSensorToK1()
+        {
+            var lines = new BlockingCollection<string>();
+            Sensor.MessageSending += (sender, data) => { if (data.StartsWith("R ")) throw new TimeoutException(); };
+
+            Assert.Throws<TimeoutException>(() => Sensor.getDebugResponse());
+
+            Sensor.lineReceived += (sender, data) => lines.Add(data);
+            string reading;
+            Assert.True(lines.TryTake(out reading, 3000) && lines.TryTake(out reading, 3000));
+            Assert.StartsWith(" D ", reading);
+        }
+
+        [Fact]
         public void SendsABulkTransferWithProgress()
         {
             var commands = new[] { "W 1 1 768", "W 2 2", "W 3 3 770" }.Select(c => new CommandWithResponse(c + "\r\n", c.StartsWith("W 3") ? " W 00770 00003\r\n" : "1\r\n", TimeSpan.Zero)).ToList();
@@ -237,6 +286,7 @@ namespace EmbeddedHardware.Tests
             Assert.Equal(sensorActivity.SENSORACTIVITY_LOGGING, Sensor.SensorActivity);
             commands[0].ExpectedResponse = "0\r\n";
             Assert.ThrowsAny<Exception>(() => Sensor.sendBulkTransfer(commands, e => { }));
+            Assert.Equal(sensorActivity.SENSORACTIVITY_LOGGING, Sensor.SensorActivity);
         }
 
         [Fact]
@@ -286,16 +336,17 @@ namespace EmbeddedHardware.Tests
         [Fact]
         public void SendsAndReadsUpToATerminator()
         {
-            // Without the DataReceived pump, the channel reads the port itself.
-            using (SensorOnPty device = new SensorOnPty("AL12", pump: false))
+            // The channel's own DataReceived handler must leave the reply to ReadLine.
+            using (SensorOnPty device = new SensorOnPty("AL12"))
             {
+                device.Cable.SerialPort.ReadTimeout = 3000;
                 var channel = (SerialCommunicationChannel)device.Cable.CommsChannel;
                 for (int tries = 0; channel.sendDataGetResponseWithTerminator("K 0\r\n", "\r\n") != " K 00000" && tries < 5; tries++)
                 {
                 }
 
-                Assert.Equal(" Y,16384,00016,AL12 00000", channel.sendDataGetResponseWithTerminator("Y\r\n", "\r\n"));
-                Assert.Equal(" B 12345 ", channel.sendDataGetResponseWithTerminator("", "00000\r\n"));
+                Assert.Equal(" Y,16384,00016,AL12 00000\r\n", channel.sendDataGetResponseWithTerminator("Y\r\n", " B 12345 00000\r\n"));
+                Assert.Equal(" * SRN:12345 ", channel.sendDataGetResponseWithTerminator("*\r\n", "FLT:"));
             }
         }
 
@@ -327,15 +378,15 @@ namespace EmbeddedHardware.Tests
                 for (int i = 0; i < words.Length; i += 2)
                     device.Poke16(words[i], words[i + 1]);
                 device.Poke(51, 1);
-                device.Poke(63, 10);
-                device.Poke(64, 5);
+                device.Poke(63, 5);
+                device.Poke(64, 2);
                 device.Poke(67, 2);
 
                 AbsSensor settings = SensorFactory.Create(device.Sensor);
 
                 Assert.IsType(settingsClass, settings);
                 Assert.Equal(new[] { 1000, 2000, 300, 7, 8000, 16, 16384, 500, 400 }, new[] { settings.getLimit(), settings.getAlarm(), settings.getZero(), settings.getMask(), settings.getSpan(), settings.getFilter(), settings.getAnalogueScale(), settings.getSleepCycles(), settings.getGCommandSetting() }.Select(v => (int)v));
-                Assert.Equal(2f, settings.getOMultiplier());
+                Assert.Equal(2.5f, settings.getOMultiplier());
                 Assert.Equal("First: 1 Day(s). \nPeriodic: 2Day(s)", settings.getAutocalInfo().ToString());
                 if (settings is AL14Sensor)
                     Assert.Equal(2, ((AL14Sensor)settings).getDotCommand());
@@ -392,6 +443,7 @@ namespace EmbeddedHardware.Tests
         [InlineData("AL14", "Limit", "2000 ppm")]
         [InlineData("AL17", "Alarm", "1.50%")]
         [InlineData("CA15", "Limit", "1000 ppm")]
+        [InlineData("CA15", "Alarm", "1.50%")]
         public void DumpsTheDebugSettings(string firmware, string name, string value)
         {
             using (SensorOnPty device = new SensorOnPty(firmware))
@@ -490,17 +542,39 @@ namespace EmbeddedHardware.Tests
 
         [Theory]
         [InlineData("AL12", "Error loading files\r\n")]
+        [InlineData("MP01", "Error loading files\r\n")]
         [InlineData("ZZ01", "No uploader for this firmware\r\n")]
         public void FailsWithoutFilesOrWithoutAnUploader(string firmware, string reason)
         {
             using (SensorOnPty device = new SensorOnPty(firmware, "29999"))
             {
                 var information = new List<string>();
+                device.Poke16(0x100, 0x1234);
 
                 Assert.Equal(PassFail.Fail, Upload(device.Sensor, information, new List<int>()).passFail);
 
                 Assert.Contains(reason, information);
                 Assert.Equal("29999 : Fail\r\n", information.Last());
+                // The sensor keeps its memory.
+                Assert.Equal(0x1234, device.Sensor.read16(0x100));
+            }
+        }
+
+        [Fact]
+        public void ARerunWritesTheLimitAndAlarmAgain()
+        {
+            string folder = LocalFolder + @"23014\";
+            WriteCalibrationFolder(folder);
+            Directory.CreateDirectory(folder);
+            using (SensorOnPty device = new SensorOnPty("AL14", "23014"))
+            {
+                Assert.Equal(PassFail.Pass, Upload(device.Sensor, new List<string>(), new List<int>()).passFail);
+                device.Poke16(0x15, 0);
+                device.Poke16(0x17, 0);
+
+                Assert.Equal(PassFail.Pass, Upload(device.Sensor, new List<string>(), new List<int>()).passFail);
+
+                AssertUploaded(device.Sensor, 6, 0x15);
             }
         }
     }

@@ -62,8 +62,8 @@ namespace BribeRix
         }
 
         /// <summary>
-        /// Puts the sensor in K0 mode for the reads and returns it to K1 afterwards. If any read
-        /// throws, K1 is not restored.
+        /// Puts the sensor in K0 mode for the reads and returns it to K1 afterwards, also when a
+        /// read throws.
         /// </summary>
         public SensorDebugResponse getDebugResponse()
         {
@@ -72,74 +72,80 @@ namespace BribeRix
             AL12Sensor sensorCommandObject = new AL12Sensor(sensor);
             int i = 0;
             Array values = Enum.GetValues(typeof(ALV1DebugData));
-            foreach (object item in values)
+            try
             {
-                string name = Enum.GetName(typeof(ALV1DebugData), item);
-                OnUploadInformation(string.Format("Read " + name + "\r\n"));
-                ushort rawValue = 0;
-                string strValue = "";
-                ushort address = (ushort)item;
-                switch (address)
+                foreach (object item in values)
                 {
-                    // Alarm values above 10000 are shown as a percentage of 10000, e.g. 25000
-                    // gives "2.50%"; anything up to 10000 is shown as ppm.
-                    case 23:
-                        rawValue = sensorCommandObject.getAlarm();
-                        if (rawValue > 10000)
-                        {
-                            float fp = (float)rawValue / 10000f;
-                            strValue = fp.ToString(".00") + "%";
-                        }
-                        else
-                        {
-                            strValue = rawValue + " ppm";
-                        }
-                        break;
-                    case 21:
-                        rawValue = sensorCommandObject.getLimit();
-                        if (rawValue > 10000)
-                        {
-                            strValue = ((float)rawValue / 10000f).ToString(".00") + "%";
-                        }
-                        else
-                        {
-                            strValue = rawValue + " ppm";
-                        }
-                        break;
-                    case 51:
-                        // rawValue stays 0 here, so the stored bytes for the auto-cal entry are
-                        // zero and only the text carries the value.
-                        strValue = sensorCommandObject.getAutocalInfo().ToString();
-                        break;
-                    // Addresses 0 and 13 are single-byte values; every unlisted address is read as
-                    // 16 bits.
-                    case 0:
-                        rawValue = sensor.read8(address);
-                        strValue = rawValue.ToString();
-                        break;
-                    case 13:
-                        rawValue = sensor.read8(address);
-                        strValue = rawValue.ToString();
-                        break;
-                    case 36:
-                        rawValue = sensorCommandObject.getZero();
-                        strValue = rawValue.ToString();
-                        break;
-                    default:
-                        rawValue = sensor.read16(address);
-                        strValue = rawValue.ToString();
-                        break;
+                    string name = Enum.GetName(typeof(ALV1DebugData), item);
+                    OnUploadInformation(string.Format("Read " + name + "\r\n"));
+                    ushort rawValue = 0;
+                    string strValue = "";
+                    ushort address = (ushort)item;
+                    switch (address)
+                    {
+                        // Alarm values above 10000 are shown as a percentage of 10000, e.g. 25000
+                        // gives "2.50%"; anything up to 10000 is shown as ppm.
+                        case 23:
+                            rawValue = sensorCommandObject.getAlarm();
+                            if (rawValue > 10000)
+                            {
+                                float fp = (float)rawValue / 10000f;
+                                strValue = fp.ToString(".00") + "%";
+                            }
+                            else
+                            {
+                                strValue = rawValue + " ppm";
+                            }
+                            break;
+                        case 21:
+                            rawValue = sensorCommandObject.getLimit();
+                            if (rawValue > 10000)
+                            {
+                                strValue = ((float)rawValue / 10000f).ToString(".00") + "%";
+                            }
+                            else
+                            {
+                                strValue = rawValue + " ppm";
+                            }
+                            break;
+                        case 51:
+                            // rawValue stays 0 here, so the stored bytes for the auto-cal entry are
+                            // zero and only the text carries the value.
+                            strValue = sensorCommandObject.getAutocalInfo().ToString();
+                            break;
+                        // Addresses 0 and 13 are single-byte values; every unlisted address is read as
+                        // 16 bits.
+                        case 0:
+                            rawValue = sensor.read8(address);
+                            strValue = rawValue.ToString();
+                            break;
+                        case 13:
+                            rawValue = sensor.read8(address);
+                            strValue = rawValue.ToString();
+                            break;
+                        case 36:
+                            rawValue = sensorCommandObject.getZero();
+                            strValue = rawValue.ToString();
+                            break;
+                        default:
+                            rawValue = sensor.read16(address);
+                            strValue = rawValue.ToString();
+                            break;
+                    }
+                    // Progress is computed before incrementing, so the last item reports less than
+                    // 100, e.g. 9 of 10 items gives 90.
+                    ProgressChangedEventArgs progress = new ProgressChangedEventArgs(100 * i / values.GetLength(0), null);
+                    ReportProgress(progress);
+                    i++;
+                    // Always two bytes, since rawValue is a ushort.
+                    byte[] bytes = BitConverter.GetBytes(rawValue);
+                    response.add(new SensorDebugParameter(address, bytes.Count(), bytes, name, strValue));
                 }
-                // Progress is computed before incrementing, so the last item reports less than
-                // 100, e.g. 9 of 10 items gives 90.
-                ProgressChangedEventArgs progress = new ProgressChangedEventArgs(100 * i / values.GetLength(0), null);
-                ReportProgress(progress);
-                i++;
-                // Always two bytes, since rawValue is a ushort.
-                byte[] bytes = BitConverter.GetBytes(rawValue);
-                response.add(new SensorDebugParameter(address, bytes.Count(), bytes, name, strValue));
             }
-            sensor.EnterK1Mode();
+            finally
+            {
+                sensor.EnterK1Mode();
+            }
             return response;
         }
     }

@@ -15,13 +15,13 @@ namespace BribeRix
         public override AutoCalInfo getAutocalInfo()
         {
             ushort ad49 = sensor.read16(49);
-            // The count is scaled by 100 and integer-divided by 172800 before becoming days, so
-            // fractions are lost. For example, 3456 gives 345600 / 172800 = 2 days.
-            TimeSpan days_ad49 = TimeSpan.FromDays((float)(ad49 * 100 / 172800));
+            // The count is scaled by 100 and divided by 172800 to give days, keeping fractions.
+            // For example, 3456 gives 345600 / 172800 = 2 days.
+            TimeSpan days_ad49 = TimeSpan.FromDays((float)(ad49 * 100) / 172800);
             ushort ad47 = sensor.read16(47);
             // First auto-cal is the difference of the two counts. If ad47 is larger, the result is
             // negative.
-            TimeSpan firstAutocal = TimeSpan.FromDays((float)((ad49 - ad47) * 100 / 172800));
+            TimeSpan firstAutocal = TimeSpan.FromDays((float)((ad49 - ad47) * 100) / 172800);
             bool b54 = Convert.ToBoolean(sensor.read8(51));
             return new AutoCalInfo(firstAutocal, days_ad49, b54);
         }
@@ -55,9 +55,8 @@ namespace BribeRix
         {
             byte a63 = sensor.read8(63);
             byte a64 = sensor.read8(64);
-            // Integer byte division: 5/2 returns 2.0, and a zero at address 64 throws
-            // DivideByZeroException.
-            return a63 / a64;
+            // Float division: 5/2 returns 2.5, and a zero at address 64 gives infinity.
+            return (float)a63 / a64;
         }
 
         public override ushort getSleepCycles()

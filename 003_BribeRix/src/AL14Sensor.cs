@@ -15,12 +15,11 @@ namespace BribeRix
         public override AutoCalInfo getAutocalInfo()
         {
             ushort ad49 = sensor.read16(49);
-            // Counts are scaled by 100 over 172800 with integer division, e.g. 1728 gives exactly
-            // 1 day.
-            TimeSpan days_ad49 = TimeSpan.FromDays((float)(ad49 * 100 / 172800));
+            // Counts are scaled by 100 over 172800, e.g. 1728 gives exactly 1 day.
+            TimeSpan days_ad49 = TimeSpan.FromDays((float)(ad49 * 100) / 172800);
             ushort ad47 = sensor.read16(47);
             // Negative when ad47 exceeds ad49.
-            TimeSpan firstAutocal = TimeSpan.FromDays((float)((ad49 - ad47) * 100 / 172800));
+            TimeSpan firstAutocal = TimeSpan.FromDays((float)((ad49 - ad47) * 100) / 172800);
             bool b54 = Convert.ToBoolean(sensor.read8(51));
             return new AutoCalInfo(firstAutocal, days_ad49, b54);
         }
@@ -59,8 +58,8 @@ namespace BribeRix
         {
             byte a63 = sensor.read8(63);
             byte a64 = sensor.read8(64);
-            // Integer division of two bytes, so results are whole numbers; a zero divisor throws.
-            return a63 / a64;
+            // Float division of two bytes, so 5/2 gives 2.5; a zero divisor gives infinity.
+            return (float)a63 / a64;
         }
 
         public override ushort getLimit()

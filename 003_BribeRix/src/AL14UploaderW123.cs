@@ -157,8 +157,9 @@ namespace BribeRix
                         upper = maxefileaddress;
 
                     // Chunks already matching the sensor are skipped, which makes a rerun after a
-                    // partial failure cheaper.
-                    if (compareChecksum(memory, lower, upper) == false)
+                    // partial failure cheaper. Chunk 0 is always written, as it carries the limit
+                    // and alarm.
+                    if (loop == 0 || compareChecksum(memory, lower, upper) == false)
                     {
 
                         // Chunk bounds share their end address with the next chunk's start, so a
@@ -223,9 +224,8 @@ namespace BribeRix
                             Locationcount += sg.Length;
                         }
                         Locationcount += nonGroupedLocations.Count;
-                        // The limit and alarm bytes go only with chunk 0, and only if that chunk's
-                        // checksum mismatched; they lie below the first base address and so are
-                        // outside every checksum.
+                        // The limit and alarm bytes go only with chunk 0; they lie below the first
+                        // base address and so are outside every checksum.
                         if (loop == 0)
                         {
                             byte alarmlowbyte = (byte)(alarm & 0x00FF);

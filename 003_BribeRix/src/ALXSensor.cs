@@ -20,11 +20,11 @@ namespace BribeRix
         public override AutoCalInfo getAutocalInfo()
         {
             ushort ad49 = sensor.read16(49);
-            // Integer scaling: count * 100 / 172800 days, e.g. 5184 gives 3 days.
-            TimeSpan days_ad49 = TimeSpan.FromDays((float)(ad49 * 100 / 172800));
+            // Scaling: count * 100 / 172800 days, e.g. 5184 gives 3 days.
+            TimeSpan days_ad49 = TimeSpan.FromDays((float)(ad49 * 100) / 172800);
             ushort ad47 = sensor.read16(47);
             // Becomes negative if the count at 47 exceeds the count at 49.
-            TimeSpan firstAutocal = TimeSpan.FromDays((float)((ad49 - ad47) * 100 / 172800));
+            TimeSpan firstAutocal = TimeSpan.FromDays((float)((ad49 - ad47) * 100) / 172800);
             bool b54 = Convert.ToBoolean(sensor.read8(51));
             return new AutoCalInfo(firstAutocal, days_ad49, b54);
         }
@@ -58,8 +58,8 @@ namespace BribeRix
         {
             byte a63 = sensor.read8(63);
             byte a64 = sensor.read8(64);
-            // Whole-number result from byte division; throws if the byte at 64 is zero.
-            return a63 / a64;
+            // Float result from byte division; infinity if the byte at 64 is zero.
+            return (float)a63 / a64;
         }
 
         public override ushort getSleepCycles()

@@ -3,8 +3,8 @@ using System;
 namespace BribeRix
 {
     /// <summary>
-    /// Display holder for a sensor's auto-calibration timing; both spans are whole days, because
-    /// the readers build them from integer-divided counts.
+    /// Display holder for a sensor's auto-calibration timing; the text shows both spans in whole
+    /// days.
     /// </summary>
     public class AutoCalInfo
     {

@@ -96,9 +96,8 @@ namespace BribeRix
                             rawValue = sensorCommandObject.getAlarm();
                             if (rawValue > 10000)
                             {
-                                // Unlike the AL getters, this divides by 1000, so 15000 shows as
-                                // "15.00%". The threshold is still 10000.
-                                strValue = ((float)rawValue / 1000f).ToString(".00") + "%";
+                                // As in the AL getters, 15000 ppm shows as "1.50%".
+                                strValue = ((float)rawValue / 10000f).ToString(".00") + "%";
                             }
                             else
                             {
@@ -109,7 +108,7 @@ namespace BribeRix
                             rawValue = sensorCommandObject.getLimit();
                             if (rawValue > 10000)
                             {
-                                strValue = ((float)rawValue / 1000f).ToString(".00") + "%";
+                                strValue = ((float)rawValue / 10000f).ToString(".00") + "%";
                             }
                             else
                             {

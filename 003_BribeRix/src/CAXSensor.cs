@@ -24,15 +24,15 @@ namespace BribeRix
             ushort ad67l = (ushort)(sensor.read8(67) * 16 * 16);
             Thread.Sleep(20);
             ushort ad68l = sensor.read8(68);
-            // Integer days from count * 100 / 172800, e.g. 3456 gives 2 days.
-            TimeSpan days_ad49 = TimeSpan.FromDays((float)((ad67l + ad68l) * 100 / 172800));
+            // Days from count * 100 / 172800, e.g. 3456 gives 2 days.
+            TimeSpan days_ad49 = TimeSpan.FromDays((float)((ad67l + ad68l) * 100) / 172800);
             Thread.Sleep(20);
             ushort ad65l = (ushort)(sensor.read8(65) * 16 * 16);
             Thread.Sleep(20);
             ushort ad66l = sensor.read8(66);
             // The first auto-cal is the periodic count minus the count at 65/66. This goes
             // negative if the second count is larger.
-            TimeSpan firstAutocal = TimeSpan.FromDays((float)((ad67l + ad68l - (ad65l + ad66l)) * 100 / 172800));
+            TimeSpan firstAutocal = TimeSpan.FromDays((float)((ad67l + ad68l - (ad65l + ad66l)) * 100) / 172800);
             Thread.Sleep(20);
             bool autoEnabled = Convert.ToBoolean(sensor.read8(69));
             return new AutoCalInfo(firstAutocal, days_ad49, autoEnabled);

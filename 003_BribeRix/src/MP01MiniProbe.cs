@@ -108,17 +108,6 @@ namespace BribeRix
             // example D12345.
             string sensorFolderLocation = string.Format("\\\\{1}\\Production_Data\\Production Data\\Calibration Folders\\D{0}\\", sensorSerialNumber, System.Configuration.ConfigurationManager.AppSettings["ProductionDataServer"] ?? "203.0.113.10");
 
-            // In K 0 mode the sensor holds still for memory commands. Writing 1 to address 15
-            // keeps it awake during the upload.
-            sensor.EnterK0Mode();
-            OnUploadInformation(string.Format("Keeping Sensor Awake In K 0 Mode\r\n"));
-            sensor.SendStringGetResponse("W 0 1 15\r\n");
-
-            // Erase before loading, with one attempt, then wait three seconds for the erase to
-            // finish.
-            sensor.SendStringGetResponse("ERASE\r\n", " ERASE\r\n", 1);
-            Thread.Sleep(3000);
-
             SensorMemory sensorMemory = new SensorMemory();
             try
             {
@@ -137,6 +126,16 @@ namespace BribeRix
                 return failUpload(sensorSerialNumber);
             }
 
+            // In K 0 mode the sensor holds still for memory commands. Writing 1 to address 15
+            // keeps it awake during the upload.
+            sensor.EnterK0Mode();
+            OnUploadInformation(string.Format("Keeping Sensor Awake In K 0 Mode\r\n"));
+            sensor.SendStringGetResponse("W 0 1 15\r\n");
+
+            // Erase once the files have loaded, with one attempt, then wait three seconds for the
+            // erase to finish.
+            sensor.SendStringGetResponse("ERASE\r\n", " ERASE\r\n", 1);
+            Thread.Sleep(3000);
 
             MemoryLocation[] locationsToUpload = sensorMemory.getUsedLocations();
             List<MemoryLocation> tempMLoList = new List<MemoryLocation>();
@@ -288,7 +287,7 @@ namespace BribeRix
                     ReportProgress(endP);
 
                     OnUploadInformation(string.Format("Returning Sensor To Sleep In K 0 Mode\r\n"));
-                    // Clears the awake flag. This happens only on the success path.
+                    // Clears the awake flag, as the failed write path does.
                     sensor.SendStringGetResponse("W 0 0 15\r\n");
 
                     TimeSpan uploadTime = DateTime.Now - startTime;
@@ -311,7 +310,8 @@ namespace BribeRix
             }
             catch (IncorrectSensorResponseException)
             {
-
+                OnUploadInformation(string.Format("Returning Sensor To Sleep In K 0 Mode\r\n"));
+                sensor.SendStringGetResponse("W 0 0 15\r\n");
             }
 
             return failUpload(sensorSerialNumber);

@@ -241,41 +241,46 @@ namespace BribeRix
 
             //Dont allow any message reads during the write
             SensorActivity = sensorActivity.SENSORACTIVITY_AUTOWRITE;
-
-            //loop processing
-            int count = commands.Count();
-            int i = 0;
-
-            // With a bulkTransfer delegate set, sending, verification and progress are all left to
-            // it. The loop below runs only when none is set.
-            if (handler != null)
+            try
             {
-                // Call the method synchronously.
-                handler(this, commands, progressChanged);
-            }
-            else
-            {
-                //loop the sends
-                foreach (var command in commands)
+                //loop processing
+                int count = commands.Count();
+                int i = 0;
+
+                // With a bulkTransfer delegate set, sending, verification and progress are all left to
+                // it. The loop below runs only when none is set.
+                if (handler != null)
                 {
-                    //send the command, verify the response
-                    if (SendStringGetResponse(command.CommandToSend) != command.ExpectedResponse)
+                    // Call the method synchronously.
+                    handler(this, commands, progressChanged);
+                }
+                else
+                {
+                    //loop the sends
+                    foreach (var command in commands)
                     {
-                        // Any reply other than the exact expected response aborts the rest of the
-                        // batch. A timeout's "" counts as a mismatch.
-                        throw new Exception();
+                        //send the command, verify the response
+                        if (SendStringGetResponse(command.CommandToSend) != command.ExpectedResponse)
+                        {
+                            // Any reply other than the exact expected response aborts the rest of the
+                            // batch. A timeout's "" counts as a mismatch.
+                            throw new Exception();
+                        }
+                        i++;
+                        // Integer percentage after each command: with 3 commands it reports 33, 66 and
+                        // 100. count is non-zero whenever this runs.
+                        System.ComponentModel.ProgressChangedEventArgs progress = new System.ComponentModel.ProgressChangedEventArgs(100 * i / count, null);
+                        progressChanged(progress);
+                        // The pause follows every command, including the last.
+                        Thread.Sleep(command.PauseTime);
                     }
-                    i++;
-                    // Integer percentage after each command: with 3 commands it reports 33, 66 and
-                    // 100. count is non-zero whenever this runs.
-                    System.ComponentModel.ProgressChangedEventArgs progress = new System.ComponentModel.ProgressChangedEventArgs(100 * i / count, null);
-                    progressChanged(progress);
-                    // The pause follows every command, including the last.
-                    Thread.Sleep(command.PauseTime);
                 }
             }
-            //Back to msg reads
-            SensorActivity = sensorActivity.SENSORACTIVITY_LOGGING;
+            finally
+            {
+                //Back to msg reads, also after a failed command
+                SensorActivity = sensorActivity.SENSORACTIVITY_LOGGING;
+            }
         }
         #endregion
 
@@ -303,14 +308,22 @@ namespace BribeRix
         /// <param name="result"></param>
         private void debugGetterCallBack(IAsyncResult result)
         {
-            IDebugResponseGetter debugGetter = ((debugGetterDelegate)result.AsyncState).EndInvoke(result);
-            ProgressChangedEventHandler progressHandler = (e) => ReportProgress(e);
-            InformationEventHandler informationHandler = (o, s) => OnSensorInformation(s);
-            debugGetter.ProgressChanged += progressHandler;
-            debugGetter.UploadInformation += informationHandler;
-            SensorDebugResponse response = debugGetter.getDebugResponse();
-            debugGetter.ProgressChanged -= progressHandler;
-            debugGetter.UploadInformation -= informationHandler;
+            // Stays null when no getter can be made or a read fails; completion is raised either way.
+            SensorDebugResponse response = null;
+            try
+            {
+                IDebugResponseGetter debugGetter = ((debugGetterDelegate)result.AsyncState).EndInvoke(result);
+                ProgressChangedEventHandler progressHandler = (e) => ReportProgress(e);
+                InformationEventHandler informationHandler = (o, s) => OnSensorInformation(s);
+                debugGetter.ProgressChanged += progressHandler;
+                debugGetter.UploadInformation += informationHandler;
+                response = debugGetter.getDebugResponse();
+                debugGetter.ProgressChanged -= progressHandler;
+                debugGetter.UploadInformation -= informationHandler;
+            }
+            catch
+            {
+            }
 
             OnGetDebugDataAsyncCompleted(new getDebugDataAsyncCompletedCompletedEventArgs(response));
         }
@@ -354,17 +367,27 @@ namespace BribeRix
             // Runs on the thread-pool thread. The upload, its progress and information events and
             // uploadCalibrationFilesCompleted are all raised there, so UI subscribers must marshal
             // to their own thread.
-            ICalibrationFileUploader fileUploader = ((uploadDelegate)result.AsyncState).EndInvoke(result);
-            ProgressChangedEventHandler progressHandler = (e) => ReportProgress(e);
-            InformationEventHandler informationHandler = (o, s) => OnSensorInformation(s);
-            fileUploader.ProgressChanged += progressHandler;
-            fileUploader.UploadInformation += informationHandler;
-            UploadResult uploadResult = fileUploader.doUpload();
-            fileUploader.ProgressChanged -= progressHandler;
-            fileUploader.UploadInformation -= informationHandler;
+            UploadResult uploadResult = new UploadResult();
+            Exception error = null;
+            try
+            {
+                ICalibrationFileUploader fileUploader = ((uploadDelegate)result.AsyncState).EndInvoke(result);
+                ProgressChangedEventHandler progressHandler = (e) => ReportProgress(e);
+                InformationEventHandler informationHandler = (o, s) => OnSensorInformation(s);
+                fileUploader.ProgressChanged += progressHandler;
+                fileUploader.UploadInformation += informationHandler;
+                uploadResult = fileUploader.doUpload();
+                fileUploader.ProgressChanged -= progressHandler;
+                fileUploader.UploadInformation -= informationHandler;
+            }
+            catch (Exception ex)
+            {
+                error = ex;
+            }
 
-            // The args carry uploadResult with no error and not cancelled.
-            OnUploadCalibrationFilesCompleted(new uploadCalibrationFilesCompletedEventArgs(uploadResult, null, false, null));
+            // The args carry uploadResult, not cancelled. When making the uploader or the upload
+            // threw, the result is a fail and the exception is the error.
+            OnUploadCalibrationFilesCompleted(new uploadCalibrationFilesCompletedEventArgs(uploadResult, error, false, null));
         }
 
         private void uploadFilesCompleted(object operationState)
@@ -582,9 +605,15 @@ namespace BribeRix
                 // The line keeps its trailing CRLF because several patterns in parseLine and
                 // isCommandResponse anchor on \r\n$.
                 string line = _buffer.Substring(0, index + 2);
-                // parseLine runs before the line is removed. If it throws, the line stays at the
-                // front of _buffer and is parsed again on the next Receive.
-                parseLine(line);
+                // Any exception while parsing ends processing of this line only; it is removed and
+                // later lines are still handled.
+                try
+                {
+                    parseLine(line);
+                }
+                catch
+                {
+                }
                 _buffer = _buffer.Remove(0, index + 2);
             }
         }
@@ -616,8 +645,9 @@ namespace BribeRix
                 serialNumber = UInt32.Parse(line.Split(' ')[2]);
             }
 
-            //capture async sensor readings
-            if (_outstandingMessage != null)
+            //capture async sensor readings; a local copy, as the sending thread may clear the field
+            SensorMessage outstandingMessage = _outstandingMessage;
+            if (outstandingMessage != null)
             {
                 //note that there seems to be a bug in the cozir software where
                 //taking the Y action causes a status broadcast
@@ -634,24 +664,24 @@ namespace BribeRix
                     _yBuffer += line;
                     // The B line completes the answer only while a message is outstanding. The
                     // serialNumber update above happens either way.
-                    _outstandingMessage.setAnswer(_yBuffer);
+                    outstandingMessage.setAnswer(_yBuffer);
                 }
                 else if (Regex.IsMatch(line, @"^ B \d{6} \d{5}\r\n$"))
                 {
                     _yBuffer += line;
-                    _outstandingMessage.setAnswer(_yBuffer);
+                    outstandingMessage.setAnswer(_yBuffer);
                 }
-                else if(_outstandingMessage.Request == "Q\r\n")
+                else if(outstandingMessage.Request == "Q\r\n")
                 {
                     // Q has no response pattern in isCommandResponse, so while Q is outstanding
                     // the next line that is not a Y or B line is taken as its answer.
-                    _outstandingMessage.setAnswer(line);
+                    outstandingMessage.setAnswer(line);
                 }
                 else if (matchedToRequest)
                 {
                     // Lines matching no response pattern never answer a request, except for Q
                     // above.
-                    _outstandingMessage.setAnswer(line);
+                    outstandingMessage.setAnswer(line);
                 }
             }
 
@@ -664,7 +694,7 @@ namespace BribeRix
                 Match match = Regex.Match(line, @" D \d{5}");
                 // The match is like " D 01234", so Split(' ') puts the number at index 2.
                 // ushort.Parse stops at 65535, so a larger five-digit field throws
-                // OverflowException out of parseLine and Receive.
+                // OverflowException out of parseLine, and Receive drops that line.
                 DUnfiltered = ushort.Parse(match.Value.ToString().Split(' ')[2]);
             }
 

@@ -179,9 +179,9 @@ namespace BribeRix
             // as 0xFF.
             STMCRC32 crcgen = new STMCRC32();
 
-            for(ushort currAddress = startAddress; (currAddress<=endAddress); currAddress++)
+            for(int currAddress = startAddress; (currAddress<=endAddress); currAddress++)
             {
-              crcgen.addValue(this.get8bit(currAddress)); 
+              crcgen.addValue(this.get8bit((ushort)currAddress)); 
                 
             }
             return crcgen.Crc;

@@ -66,12 +66,21 @@ namespace BribeRix
 
         public string sendDataGetResponseWithTerminator(string data, string terminator)
         {
-            _serialPort.Write(data);
-            // NewLine stays set to this terminator for later ReadLine calls on the port. ReadLine
-            // blocks until the terminator arrives or the port's ReadTimeout expires.
-            _serialPort.NewLine = terminator;
-            String response = _serialPort.ReadLine();
-            return response;
+            // The received-data handler is off until the reply is read, so it cannot drain it.
+            _serialPort.DataReceived -= new SerialDataReceivedEventHandler(_serialPort_DataReceived);
+            try
+            {
+                _serialPort.Write(data);
+                // NewLine stays set to this terminator for later ReadLine calls on the port. ReadLine
+                // blocks until the terminator arrives or the port's ReadTimeout expires.
+                _serialPort.NewLine = terminator;
+                String response = _serialPort.ReadLine();
+                return response;
+            }
+            finally
+            {
+                _serialPort.DataReceived += new SerialDataReceivedEventHandler(_serialPort_DataReceived);
+            }
 
         }
     }
