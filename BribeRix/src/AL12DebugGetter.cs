@@ -85,7 +85,7 @@ namespace BribeRix
                     {
                         // Alarm values above 10000 are shown as a percentage of 10000, e.g. 25000
                         // gives "2.50%"; anything up to 10000 is shown as ppm.
-                        case 23:
+                        case (ushort)ALV1DebugData.Alarm:
                             rawValue = sensorCommandObject.getAlarm();
                             if (rawValue > 10000)
                             {
@@ -97,7 +97,7 @@ namespace BribeRix
                                 strValue = rawValue + " ppm";
                             }
                             break;
-                        case 21:
+                        case (ushort)ALV1DebugData.Limit:
                             rawValue = sensorCommandObject.getLimit();
                             if (rawValue > 10000)
                             {
@@ -108,22 +108,22 @@ namespace BribeRix
                                 strValue = rawValue + " ppm";
                             }
                             break;
-                        case 51:
+                        case (ushort)ALV1DebugData.AutoCal:
                             // rawValue stays 0 here, so the stored bytes for the auto-cal entry are
                             // zero and only the text carries the value.
                             strValue = sensorCommandObject.getAutocalInfo().ToString();
                             break;
                         // Addresses 0 and 13 are single-byte values; every unlisted address is read as
                         // 16 bits.
-                        case 0:
+                        case (ushort)ALV1DebugData.EEPROMValid:
                             rawValue = sensor.read8(address);
                             strValue = rawValue.ToString();
                             break;
-                        case 13:
+                        case (ushort)ALV1DebugData.PWM:
                             rawValue = sensor.read8(address);
                             strValue = rawValue.ToString();
                             break;
-                        case 36:
+                        case (ushort)ALV1DebugData.Zero:
                             rawValue = sensorCommandObject.getZero();
                             strValue = rawValue.ToString();
                             break;

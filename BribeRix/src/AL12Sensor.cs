@@ -14,69 +14,69 @@ namespace BribeRix
 
         public override AutoCalInfo getAutocalInfo()
         {
-            ushort ad49 = sensor.read16(49);
+            ushort autocalTrigger = sensor.read16((ushort)AL_EEPROM.EEP_AUTOCAL_TRIGGER_HI);
             // The count is scaled by 100 and divided by 172800 to give days, keeping fractions.
             // For example, 3456 gives 345600 / 172800 = 2 days.
-            TimeSpan days_ad49 = TimeSpan.FromDays((float)(ad49 * 100) / 172800);
-            ushort ad47 = sensor.read16(47);
-            // First auto-cal is the difference of the two counts. If ad47 is larger, the result is
+            TimeSpan periodicAutocal = TimeSpan.FromDays((float)(autocalTrigger * 100) / 172800);
+            ushort autocalCounterInit = sensor.read16((ushort)AL_EEPROM.EEP_AUTOCAL_COUNTER_INIT_HI);
+            // First auto-cal is the difference of the two counts. If autocalCounterInit is larger, the result is
             // negative.
-            TimeSpan firstAutocal = TimeSpan.FromDays((float)((ad49 - ad47) * 100) / 172800);
-            bool b54 = Convert.ToBoolean(sensor.read8(51));
-            return new AutoCalInfo(firstAutocal, days_ad49, b54);
+            TimeSpan firstAutocal = TimeSpan.FromDays((float)((autocalTrigger - autocalCounterInit) * 100) / 172800);
+            bool enabled = Convert.ToBoolean(sensor.read8((ushort)AL_EEPROM.EEP_AUTOCAL_INCREMENTOR));
+            return new AutoCalInfo(firstAutocal, periodicAutocal, enabled);
         }
 
         public override ushort getMask()
         {
-            return sensor.read16(38);
+            return sensor.read16((ushort)AL_EEPROM.EEP_REPORT_MASKHI);
         }
 
         public override ushort getLimit()
         {
-            return sensor.read16(21);
+            return sensor.read16((ushort)AL_EEPROM.EEP_CO2_READING_LIMITHI);
         }
 
         public override ushort getAlarm()
         {
-            return sensor.read16(23);
+            return sensor.read16((ushort)AL_EEPROM.EEP_CO2_READING_ALARMVALHI);
         }
 
         public override ushort getSpan()
         {
-            return sensor.read16(40);
+            return sensor.read16((ushort)AL_EEPROM.EEP_PRESENT_SPAN_SETTINGHI);
         }
 
         public override ushort getFilter()
         {
-            return sensor.read16(42);
+            return sensor.read16((ushort)AL_EEPROM.EEP_FILTER_FIXED_USER_VALUE_EEPROMHI);
         }
 
         public override float getOMultiplier()
         {
-            byte a63 = sensor.read8(63);
-            byte a64 = sensor.read8(64);
+            byte multiplier = sensor.read8((ushort)AL_EEPROM.EEP_O_MULTIPLIER);
+            byte divider = sensor.read8((ushort)AL_EEPROM.EEP_O_DIVIDER);
             // Float division: 5/2 returns 2.5, and a zero at address 64 gives infinity.
-            return (float)a63 / a64;
+            return (float)multiplier / divider;
         }
 
         public override ushort getSleepCycles()
         {
-            return sensor.read16(16);
+            return sensor.read16((ushort)AL_EEPROM.EEP_STOP_RTC_CYCLESHI);
         }
 
         public override ushort getAnalogueScale()
         {
-            return sensor.read16(44);
+            return sensor.read16((ushort)AL_EEPROM.EEP_AN_SCALE_HI);
         }
 
         public override ushort getGCommandSetting()
         {
-            return sensor.read16(54);
+            return sensor.read16((ushort)AL_EEPROM.EEP_GCMMD_PPMHI);
         }
 
         public override ushort getZero()
         {
-            return sensor.read16(36);
+            return sensor.read16((ushort)AL_EEPROM.EEP_PRESENT_ZERO_SETTINGHI);
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace BribeRix
                     throw new InvalidOperationException("A Command Failed");
                 }
                 // The byte at address 18 selects which M command is sent.
-                if (sensor.read8(18) == 1)
+                if (sensor.read8((ushort)AL_EEPROM.EEP_HUMIDITY) == 1)
                 {
                     sensor.Send("M 4166\r\n");
                 }

@@ -170,10 +170,10 @@ namespace BribeRix
             byte alarmhighbyte = (byte)((alarm & 0xFF00) / 0x100);
             byte limitlowbyte = (byte)(limit & 0x00FF);
             byte limithighbyte = (byte)((limit & 0xFF00) / 0x100);
-            nonGroupedLocations.Add(new MemoryLocation(0x15, limithighbyte));
-            nonGroupedLocations.Add(new MemoryLocation(0x16, limitlowbyte));
-            nonGroupedLocations.Add(new MemoryLocation(0x17, alarmhighbyte));
-            nonGroupedLocations.Add(new MemoryLocation(0x18, alarmlowbyte));
+            nonGroupedLocations.Add(new MemoryLocation((ushort)AL_EEPROM.EEP_CO2_READING_LIMITHI, limithighbyte));
+            nonGroupedLocations.Add(new MemoryLocation((ushort)AL_EEPROM.EEP_CO2_READING_LIMITLO, limitlowbyte));
+            nonGroupedLocations.Add(new MemoryLocation((ushort)AL_EEPROM.EEP_CO2_READING_ALARMVALHI, alarmhighbyte));
+            nonGroupedLocations.Add(new MemoryLocation((ushort)AL_EEPROM.EEP_CO2_READING_ALARMVALLO, alarmlowbyte));
             Locationcount += 4;
             DateTime programstarttime = DateTime.Now;
             try

@@ -78,7 +78,7 @@ namespace BribeRix
                 ushort address = (ushort)item;
                 switch (address)
                 {
-                    case 23:
+                    case (ushort)ALV2DebugData.Alarm:
                         rawValue = sensorCommandObject.getAlarm();
                         if (rawValue > 10000)
                         {
@@ -92,7 +92,7 @@ namespace BribeRix
                             strValue = rawValue * (int)dotCommand + " ppm";
                         }
                         break;
-                    case 21:
+                    case (ushort)ALV2DebugData.Limit:
                         rawValue = sensorCommandObject.getLimit();
                         if (rawValue > 10000)
                         {
@@ -103,23 +103,23 @@ namespace BribeRix
                             strValue = rawValue * (int)dotCommand + " ppm";
                         }
                         break;
-                    case 51:
+                    case (ushort)ALV2DebugData.AutoCal:
                         strValue = sensorCommandObject.getAutocalInfo().ToString();
                         break;
-                    case 0:
+                    case (ushort)ALV2DebugData.EEPROMValid:
                         rawValue = sensor.read8(address);
                         strValue = rawValue.ToString();
                         break;
-                    case 13:
+                    case (ushort)ALV2DebugData.PWM:
                         rawValue = sensor.read8(address);
                         strValue = rawValue.ToString();
                         break;
                     // Address 67 is the dot command byte, read again for display.
-                    case 67:
+                    case (ushort)ALV2DebugData.DotMultiplier:
                         rawValue = sensorCommandObject.getDotCommand();
                         strValue = rawValue.ToString();
                         break;
-                    case 36:
+                    case (ushort)ALV2DebugData.Zero:
                         rawValue = sensorCommandObject.getZero();
                         strValue = rawValue.ToString();
                         break;

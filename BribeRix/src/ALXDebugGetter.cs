@@ -75,7 +75,7 @@ namespace BribeRix
                 {
                     // Values above 10000 are shown as a percentage of 10000, e.g. 15000 gives
                     // "1.50%".
-                    case 23:
+                    case (ushort)ALV1DebugData.Alarm:
                         rawValue = sensorCommandObject.getAlarm();
                         if (rawValue > 10000)
                         {
@@ -87,7 +87,7 @@ namespace BribeRix
                             strValue = rawValue + " ppm";
                         }
                         break;
-                    case 21:
+                    case (ushort)ALV1DebugData.Limit:
                         rawValue = sensorCommandObject.getLimit();
                         if (rawValue > 10000)
                         {
@@ -99,20 +99,20 @@ namespace BribeRix
                         }
                         break;
                     // rawValue stays 0 for auto-cal, so its stored bytes are zero.
-                    case 51:
+                    case (ushort)ALV1DebugData.AutoCal:
                         strValue = sensorCommandObject.getAutocalInfo().ToString();
                         break;
                     // Addresses 0 and 13 are read as single bytes; the rest default to 16-bit
                     // reads.
-                    case 0:
+                    case (ushort)ALV1DebugData.EEPROMValid:
                         rawValue = sensor.read8(address);
                         strValue = rawValue.ToString();
                         break;
-                    case 13:
+                    case (ushort)ALV1DebugData.PWM:
                         rawValue = sensor.read8(address);
                         strValue = rawValue.ToString();
                         break;
-                    case 36:
+                    case (ushort)ALV1DebugData.Zero:
                         rawValue = sensorCommandObject.getZero();
                         strValue = rawValue.ToString();
                         break;

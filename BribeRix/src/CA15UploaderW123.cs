@@ -157,10 +157,10 @@ namespace BribeRix
                 byte alarmhighbyte = (byte)((alarm & 0xFF00) / 0x100);
                 byte limitlowbyte = (byte)(limit & 0x00FF);
                 byte limithighbyte = (byte)((limit & 0xFF00) / 0x100);
-                nonGroupedLocations.Add(new MemoryLocation(0x39, limithighbyte));
-                nonGroupedLocations.Add(new MemoryLocation(0x3a, limitlowbyte));
-                nonGroupedLocations.Add(new MemoryLocation(0x3b, alarmhighbyte));
-                nonGroupedLocations.Add(new MemoryLocation(0x3c, alarmlowbyte));
+                nonGroupedLocations.Add(new MemoryLocation((ushort)CA_EEPROM.USET_CO2_READING_LIMITHI, limithighbyte));
+                nonGroupedLocations.Add(new MemoryLocation((ushort)CA_EEPROM.USET_CO2_READING_LIMITLO, limitlowbyte));
+                nonGroupedLocations.Add(new MemoryLocation((ushort)CA_EEPROM.USET_CO2_READING_ALARMVALHI, alarmhighbyte));
+                nonGroupedLocations.Add(new MemoryLocation((ushort)CA_EEPROM.USET_CO2_READING_ALARMVALLO, alarmlowbyte));
                 Locationcount += 4;
                 DateTime programstarttime = DateTime.Now;
 

@@ -92,7 +92,7 @@ namespace BribeRix
                     address = (ushort)item;
                     switch (address)
                     {
-                        case 59:
+                        case (ushort)CAV1DebugData.Alarm:
                             rawValue = sensorCommandObject.getAlarm();
                             if (rawValue > 10000)
                             {
@@ -104,7 +104,7 @@ namespace BribeRix
                                 strValue = rawValue + " ppm";
                             }
                             break;
-                        case 57:
+                        case (ushort)CAV1DebugData.Limit:
                             rawValue = sensorCommandObject.getLimit();
                             if (rawValue > 10000)
                             {
@@ -116,22 +116,22 @@ namespace BribeRix
                             }
                             break;
                         // rawValue stays 0 for auto-cal, so its stored bytes are zero.
-                        case 111:
+                        case (ushort)CAV1DebugData.AutoCal:
                             strValue = sensorCommandObject.getAutocalInfo().ToString();
                             break;
-                        case 0:
+                        case (ushort)CAV1DebugData.EEPROMValid:
                             rawValue = sensor.read8_r(address);
                             strValue = rawValue.ToString();
                             break;
-                        case 43:
+                        case (ushort)CAV1DebugData.Zero:
                             rawValue = sensorCommandObject.getZero();
                             strValue = rawValue.ToString();
                             break;
-                        case 61:
+                        case (ushort)CAV1DebugData.Filter:
                             rawValue = sensorCommandObject.getFilter();
                             strValue = rawValue.ToString();
                             break;
-                        case 45:
+                        case (ushort)CAV1DebugData.Mask:
                             rawValue = sensorCommandObject.getMask();
                             strValue = rawValue.ToString();
                             break;

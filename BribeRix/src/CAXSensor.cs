@@ -21,59 +21,59 @@ namespace BribeRix
         public override AutoCalInfo getAutocalInfo()
         {
             // High byte times 256, e.g. 0x01 then 0x20 combine to 288.
-            ushort ad67l = (ushort)(sensor.read8(67) * 16 * 16);
+            ushort autocalTriggerHigh = (ushort)(sensor.read8((ushort)CA_EEPROM.USET_AUTOCAL_TRIGGER_HI) * 16 * 16);
             Thread.Sleep(20);
-            ushort ad68l = sensor.read8(68);
+            ushort autocalTriggerLow = sensor.read8((ushort)CA_EEPROM.USET_AUTOCAL_TRIGGER_LO);
             // Days from count * 100 / 172800, e.g. 3456 gives 2 days.
-            TimeSpan days_ad49 = TimeSpan.FromDays((float)((ad67l + ad68l) * 100) / 172800);
+            TimeSpan periodicAutocal = TimeSpan.FromDays((float)((autocalTriggerHigh + autocalTriggerLow) * 100) / 172800);
             Thread.Sleep(20);
-            ushort ad65l = (ushort)(sensor.read8(65) * 16 * 16);
+            ushort autocalCounterInitHigh = (ushort)(sensor.read8((ushort)CA_EEPROM.USET_AUTOCAL_COUNTER_INIT_HI) * 16 * 16);
             Thread.Sleep(20);
-            ushort ad66l = sensor.read8(66);
+            ushort autocalCounterInitLow = sensor.read8((ushort)CA_EEPROM.USET_AUTOCAL_COUNTER_INIT_LO);
             // The first auto-cal is the periodic count minus the count at 65/66. This goes
             // negative if the second count is larger.
-            TimeSpan firstAutocal = TimeSpan.FromDays((float)((ad67l + ad68l - (ad65l + ad66l)) * 100) / 172800);
+            TimeSpan firstAutocal = TimeSpan.FromDays((float)((autocalTriggerHigh + autocalTriggerLow - (autocalCounterInitHigh + autocalCounterInitLow)) * 100) / 172800);
             Thread.Sleep(20);
-            bool autoEnabled = Convert.ToBoolean(sensor.read8(69));
-            return new AutoCalInfo(firstAutocal, days_ad49, autoEnabled);
+            bool autoEnabled = Convert.ToBoolean(sensor.read8((ushort)CA_EEPROM.USET_AUTOCAL_INCREMENTOR));
+            return new AutoCalInfo(firstAutocal, periodicAutocal, autoEnabled);
         }
 
         public override ushort getMask()
         {
-            ushort mask_h = sensor.read8_r(45);
+            ushort mask_h = sensor.read8_r((ushort)CA_EEPROM.USET_REPORT_MASKHI);
             Thread.Sleep(20);
-            ushort mask_l = sensor.read8_r(46);
+            ushort mask_l = sensor.read8_r((ushort)CA_EEPROM.USET_REPORT_MASKLO);
             // mask_h * 256 + mask_l, e.g. 2 and 5 give 517.
             return (ushort)(mask_h * 16 * 16 + mask_l);
         }
 
         public override ushort getLimit()
         {
-            ushort limit_h = sensor.read8_r(57);
+            ushort limit_h = sensor.read8_r((ushort)CA_EEPROM.USET_CO2_READING_LIMITHI);
             Thread.Sleep(20);
-            ushort limit_l = sensor.read8_r(58);
+            ushort limit_l = sensor.read8_r((ushort)CA_EEPROM.USET_CO2_READING_LIMITLO);
             return (ushort)(limit_h * 16 * 16 + limit_l);
         }
 
         public override ushort getAlarm()
         {
-            ushort alarm_h = sensor.read8_r(59);
+            ushort alarm_h = sensor.read8_r((ushort)CA_EEPROM.USET_CO2_READING_ALARMVALHI);
             Thread.Sleep(20);
-            ushort alarm_l = sensor.read8_r(60);
+            ushort alarm_l = sensor.read8_r((ushort)CA_EEPROM.USET_CO2_READING_ALARMVALLO);
             return (ushort)(alarm_h * 16 * 16 + alarm_l);
         }
 
         public override ushort getSpan()
         {
-            ushort span_h = sensor.read8_r(47);
+            ushort span_h = sensor.read8_r((ushort)CA_EEPROM.USET_PRESENT_SPAN_SETTINGHI);
             Thread.Sleep(20);
-            ushort span_l = sensor.read8_r(48);
+            ushort span_l = sensor.read8_r((ushort)CA_EEPROM.USET_PRESENT_SPAN_SETTINGLO);
             return (ushort)(span_h * 16 * 16 + span_l);
         }
 
         public override ushort getFilter()
         {
-            return Convert.ToUInt16(sensor.read8_r(42));
+            return Convert.ToUInt16(sensor.read8_r((ushort)CA_EEPROM.USET_UI_AVERAGING_COUNT));
         }
 
         /// <summary>
@@ -96,17 +96,17 @@ namespace BribeRix
 
         public override ushort getGCommandSetting()
         {
-            ushort setting_h = sensor.read8_r(55);
+            ushort setting_h = sensor.read8_r((ushort)CA_EEPROM.USET_G_VALUE_SETHI);
             Thread.Sleep(20);
-            ushort setting_l = sensor.read8_r(56);
+            ushort setting_l = sensor.read8_r((ushort)CA_EEPROM.USET_G_VALUE_SETLO);
             return (ushort)(setting_h * 16 * 16 + setting_l);
         }
 
         public override ushort getZero()
         {
-            ushort zero_h = sensor.read8_r(43);
+            ushort zero_h = sensor.read8_r((ushort)CA_EEPROM.USET_PRESENT_ZERO_SETTINGHI);
             Thread.Sleep(20);
-            ushort zero_l = sensor.read8_r(44);
+            ushort zero_l = sensor.read8_r((ushort)CA_EEPROM.USET_PRESENT_ZERO_SETTINGLO);
             return (ushort)(zero_h * 16 * 16 + zero_l);
         }
 

@@ -218,10 +218,10 @@ namespace BribeRix
 
             // Added after grouping so they are always sent as single writes, even next to
             // calibration data.
-            nonChainOfMemLoOutput.Add(new MemoryLocation(0x15, limitHigh));
-            nonChainOfMemLoOutput.Add(new MemoryLocation(0x16, limitLow));
-            nonChainOfMemLoOutput.Add(new MemoryLocation(0x17, alarmHigh));
-            nonChainOfMemLoOutput.Add(new MemoryLocation(0x18, alarmLow));
+            nonChainOfMemLoOutput.Add(new MemoryLocation((ushort)AL_EEPROM.EEP_CO2_READING_LIMITHI, limitHigh));
+            nonChainOfMemLoOutput.Add(new MemoryLocation((ushort)AL_EEPROM.EEP_CO2_READING_LIMITLO, limitLow));
+            nonChainOfMemLoOutput.Add(new MemoryLocation((ushort)AL_EEPROM.EEP_CO2_READING_ALARMVALHI, alarmHigh));
+            nonChainOfMemLoOutput.Add(new MemoryLocation((ushort)AL_EEPROM.EEP_CO2_READING_ALARMVALLO, alarmLow));
             totalCount += 4;
 
             var startTime = DateTime.Now;
