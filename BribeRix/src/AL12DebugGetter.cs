@@ -89,7 +89,7 @@ namespace BribeRix
                             rawValue = sensorCommandObject.getAlarm();
                             if (rawValue > 10000)
                             {
-                                float fp = (float)rawValue / 10000f;
+                                float fp = rawValue / 10000f;
                                 strValue = fp.ToString(".00") + "%";
                             }
                             else
@@ -101,7 +101,7 @@ namespace BribeRix
                             rawValue = sensorCommandObject.getLimit();
                             if (rawValue > 10000)
                             {
-                                strValue = ((float)rawValue / 10000f).ToString(".00") + "%";
+                                strValue = (rawValue / 10000f).ToString(".00") + "%";
                             }
                             else
                             {

@@ -191,9 +191,9 @@ namespace BribeRix
                     }
                     // The percentage uses the count from before this write, so it never reaches
                     // 100 in this loop; 100 is reported separately at the end.
-                    ProgressChangedEventArgs progress = new ProgressChangedEventArgs((int)(100 * CurrentCount) / Locationcount, null);
+                    ProgressChangedEventArgs progress = new ProgressChangedEventArgs(100 * CurrentCount / Locationcount, null);
                     this.ReportProgress(progress);
-                    progress = new ProgressChangedEventArgs((int)(100 * CurrentCount) / Locationcount, null);
+                    progress = new ProgressChangedEventArgs(100 * CurrentCount / Locationcount, null);
                     this.ReportProgress(progress);
                     CurrentCount++;
                 }
@@ -221,14 +221,14 @@ namespace BribeRix
                         command = string.Format("W 3 {0} {1}\r\n", sequentialimports[lastAddress].data.ToString(), sequentialimports[lastAddress].address.ToString());
                         response = string.Format(" W {0:00000} {1:00000}\r\n", sequentialimports[lastAddress].address, sequentialimports[lastAddress].data);
                         commandQueue.Add(new CommandWithResponse(command, response, TimeSpan.FromMilliseconds(100)));
-                        ProgressChangedEventArgs progress = new ProgressChangedEventArgs((int)(100 * CurrentCount) / Locationcount, null);
+                        ProgressChangedEventArgs progress = new ProgressChangedEventArgs(100 * CurrentCount / Locationcount, null);
                         this.ReportProgress(progress);
                         CurrentCount += sequentialimports.Count();
                     }
                     {
                         ProgressChangedEventHandler onBulkProgressHandler = delegate(ProgressChangedEventArgs e)
                         {
-                            ProgressChangedEventArgs progress = new ProgressChangedEventArgs((int)(e.ProgressPercentage), null);
+                            ProgressChangedEventArgs progress = new ProgressChangedEventArgs(e.ProgressPercentage, null);
                             this.ReportProgress(progress);
                         };
                         // All block commands are queued first and sent in one bulk transfer, with

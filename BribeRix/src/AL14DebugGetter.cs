@@ -82,25 +82,25 @@ namespace BribeRix
                         rawValue = sensorCommandObject.getAlarm();
                         if (rawValue > 10000)
                         {
-                            float fp = (float)rawValue / 10000f;
+                            float fp = rawValue / 10000f;
                             strValue = fp.ToString(".00") + "%";
                         }
                         else
                         {
                             // The ppm text is scaled by the dot command, e.g. raw 50 with dot 2
                             // shows "100 ppm". The stored bytes keep the unscaled raw value.
-                            strValue = rawValue * (int)dotCommand + " ppm";
+                            strValue = rawValue * dotCommand + " ppm";
                         }
                         break;
                     case (ushort)ALV2DebugData.Limit:
                         rawValue = sensorCommandObject.getLimit();
                         if (rawValue > 10000)
                         {
-                            strValue = ((float)rawValue / 10000f).ToString(".00") + "%";
+                            strValue = (rawValue / 10000f).ToString(".00") + "%";
                         }
                         else
                         {
-                            strValue = rawValue * (int)dotCommand + " ppm";
+                            strValue = rawValue * dotCommand + " ppm";
                         }
                         break;
                     case (ushort)ALV2DebugData.AutoCal:

@@ -285,7 +285,7 @@ namespace BribeRix
                                     {
                                         // This assigns the local variable only; bulk progress is
                                         // never reported to subscribers.
-                                        progress = new ProgressChangedEventArgs((int)(e.ProgressPercentage), null);
+                                        progress = new ProgressChangedEventArgs(e.ProgressPercentage, null);
                                     };
                                     sensor.sendBulkTransfer(commandQueue, onBulkProgressHandler);
                                 }

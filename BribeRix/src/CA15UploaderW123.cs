@@ -175,9 +175,9 @@ namespace BribeRix
 
                         goto error;
                     }
-                    ProgressChangedEventArgs progress = new ProgressChangedEventArgs((int)(100 * CurrentCount) / Locationcount, null);
+                    ProgressChangedEventArgs progress = new ProgressChangedEventArgs(100 * CurrentCount / Locationcount, null);
                     this.ReportProgress(progress);
-                    progress = new ProgressChangedEventArgs((int)(100 * CurrentCount) / Locationcount, null);
+                    progress = new ProgressChangedEventArgs(100 * CurrentCount / Locationcount, null);
                     this.ReportProgress(progress);
                     CurrentCount++;
 
@@ -211,7 +211,7 @@ namespace BribeRix
 
                         goto error;
                     }
-                    ProgressChangedEventArgs progress = new ProgressChangedEventArgs((int)(100 * CurrentCount) / Locationcount, null);
+                    ProgressChangedEventArgs progress = new ProgressChangedEventArgs(100 * CurrentCount / Locationcount, null);
                     this.ReportProgress(progress);
                     CurrentCount += sequentialimports.Count();
                 }

@@ -97,7 +97,7 @@ namespace BribeRix
                             if (rawValue > 10000)
                             {
                                 // As in the AL getters, 15000 ppm shows as "1.50%".
-                                strValue = ((float)rawValue / 10000f).ToString(".00") + "%";
+                                strValue = (rawValue / 10000f).ToString(".00") + "%";
                             }
                             else
                             {
@@ -108,7 +108,7 @@ namespace BribeRix
                             rawValue = sensorCommandObject.getLimit();
                             if (rawValue > 10000)
                             {
-                                strValue = ((float)rawValue / 10000f).ToString(".00") + "%";
+                                strValue = (rawValue / 10000f).ToString(".00") + "%";
                             }
                             else
                             {

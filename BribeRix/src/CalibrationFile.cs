@@ -61,7 +61,7 @@ namespace BribeRix
             get
             {
                 // Returns a copy, so callers cannot change the parsed data.
-                return _sensorMemoryData.ToList<MemoryLocation>();
+                return _sensorMemoryData.ToList();
             }
         }
 

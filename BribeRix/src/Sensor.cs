@@ -439,8 +439,7 @@ namespace BribeRix
             {
                 // A TimeoutException from getAnswer yields "" instead of throwing. Callers that
                 // index into the split reply then fail with IndexOutOfRangeException.
-                string retVal = String.Copy(message.getAnswer());
-                message.Request.Trim(new char[] { '\r', '\n' });
+                string retVal = message.getAnswer();
                 return retVal;
             }
             catch (System.TimeoutException ex)
@@ -480,8 +479,7 @@ namespace BribeRix
                 this.OnMessageSending(data);
                 try
                 {
-                    retVal = String.Copy(message.getAnswer());
-                    message.Request.Trim(new char[] { '\r', '\n' });
+                    retVal = message.getAnswer();
 
                     // Only an exact match, including the CRLF, ends the loop. A timeout counts as
                     // a failed attempt.
@@ -695,19 +693,19 @@ namespace BribeRix
                 // The match is like " D 01234", so Split(' ') puts the number at index 2.
                 // ushort.Parse stops at 65535, so a larger five-digit field throws
                 // OverflowException out of parseLine, and Receive drops that line.
-                DUnfiltered = ushort.Parse(match.Value.ToString().Split(' ')[2]);
+                DUnfiltered = ushort.Parse(match.Value.Split(' ')[2]);
             }
 
             if (Regex.IsMatch(line, @" O \d{5}"))
             {
                 Match match = Regex.Match(line, @" O \d{5}");
-                OUnfiltered = ushort.Parse(match.Value.ToString().Split(' ')[2]);
+                OUnfiltered = ushort.Parse(match.Value.Split(' ')[2]);
             }
 
             if (Regex.IsMatch(line, @" V \d{5}"))
             {
                 Match match = Regex.Match(line, @" V \d{5}");
-                VUnfiltered = ushort.Parse(match.Value.ToString().Split(' ')[2]);
+                VUnfiltered = ushort.Parse(match.Value.Split(' ')[2]);
             }
 
             // Lowercase z feeds ZUnfiltered and uppercase Z feeds ZFiltered, the reverse of the
@@ -715,48 +713,48 @@ namespace BribeRix
             if (Regex.IsMatch(line, @" z \d{5}"))
             {
                 Match match = Regex.Match(line, @" z \d{5}");
-                ZUnfiltered = ushort.Parse(match.Value.ToString().Split(' ')[2]);
+                ZUnfiltered = ushort.Parse(match.Value.Split(' ')[2]);
             }
 
             if (Regex.IsMatch(line, @" d \d{5}"))
             {
                 Match match = Regex.Match(line, @" d \d{5}");
-                DFiltered = ushort.Parse(match.Value.ToString().Split(' ')[2]);
+                DFiltered = ushort.Parse(match.Value.Split(' ')[2]);
             }
 
             if (Regex.IsMatch(line, @" o \d{5}"))
             {
                 Match match = Regex.Match(line, @" o \d{5}");
-                OFiltered = ushort.Parse(match.Value.ToString().Split(' ')[2]);
+                OFiltered = ushort.Parse(match.Value.Split(' ')[2]);
             }
 
             if (Regex.IsMatch(line, @" v \d{5}"))
             {
                 Match match = Regex.Match(line, @" v \d{5}");
-                VFiltered = ushort.Parse(match.Value.ToString().Split(' ')[2]);
+                VFiltered = ushort.Parse(match.Value.Split(' ')[2]);
             }
 
             if (Regex.IsMatch(line, @" Z \d{5}"))
             {
                 Match match = Regex.Match(line, @" Z \d{5}");
-                ZFiltered = ushort.Parse(match.Value.ToString().Split(' ')[2]);
+                ZFiltered = ushort.Parse(match.Value.Split(' ')[2]);
             }
 
             if (Regex.IsMatch(line, @" T \d{5}"))
             {
                 Match match = Regex.Match(line, @" T \d{5}");
-                ushort temp = ushort.Parse(match.Value.ToString().Split(' ')[2]);
+                ushort temp = ushort.Parse(match.Value.Split(' ')[2]);
                 // The field is offset by 1000 and counted in tenths: 01234 gives 23.4, and 00950
                 // gives -5.0 because temp - 1000 is computed as int.
-                Temperature = (float)(temp - 1000) / (float)10;
+                Temperature = (float)(temp - 1000) / 10;
             }
 
             if (Regex.IsMatch(line, @" H \d{5}"))
             {
                 Match match = Regex.Match(line, @" H \d{5}");
-                ushort humid = ushort.Parse(match.Value.ToString().Split(' ')[2]);
+                ushort humid = ushort.Parse(match.Value.Split(' ')[2]);
                 // Humidity is in tenths: 00456 gives 45.6.
-                Humidity = (float)humid / (float)10;
+                Humidity = (float)humid / 10;
             }
         }
         #endregion
@@ -1095,12 +1093,12 @@ namespace BribeRix
         {
             string response1 = SendStringGetResponse("R " + address.ToString() + "\r\n");
             byte byte1 = byte.Parse(response1.Split(' ')[3]);
-            string response2 = SendStringGetResponse("R " + (address + (UInt16)1).ToString() + "\r\n");
+            string response2 = SendStringGetResponse("R " + (address + 1).ToString() + "\r\n");
             byte byte2 = byte.Parse(response2.Split(' ')[3]);
 
             // The high byte is at address and the low byte at address + 1: bytes 3 and 232 give 3
             // * 256 + 232 = 1000.
-            return (UInt16)((UInt16)byte1 * (UInt16)256 + (UInt16)byte2);
+            return (UInt16)(byte1 * 256 + byte2);
         }
 
         public UInt16 read16_r(UInt16 address)
@@ -1109,11 +1107,11 @@ namespace BribeRix
             byte byte1 = byte.Parse(response1.Split(' ')[3]);
             // Pauses between the two r requests. read16 sends its two R requests back to back.
             Thread.Sleep(20);
-            string response2 = SendStringGetResponse("r " + (address + (UInt16)1).ToString() + "\r\n");
+            string response2 = SendStringGetResponse("r " + (address + 1).ToString() + "\r\n");
             byte byte2 = byte.Parse(response2.Split(' ')[3]);
 
             // Same byte order as read16.
-            return (UInt16)((UInt16)byte1 * (UInt16)256 + (UInt16)byte2);
+            return (UInt16)(byte1 * 256 + byte2);
         }
 
         public UInt32 getSerialNumber()
@@ -1146,7 +1144,7 @@ namespace BribeRix
                 // Takes the fourth comma-separated field of the Y answer and keeps the text before
                 // its first space. An answer with fewer than four fields throws
                 // IndexOutOfRangeException.
-                firmware = ((string)response.Split(',')[3]).Split(' ')[0];
+                firmware = response.Split(',')[3].Split(' ')[0];
             }
             else
             {
@@ -1185,7 +1183,7 @@ namespace BribeRix
         {
             string result = "";
 
-            for (UInt16 i = (UInt16)0; i < 256; i++)
+            for (UInt16 i = 0; i < 256; i++)
             {
                 // Sends one R request per address, 256 in all, and puts each on its own line as
                 // "Location i: value". Any failed read aborts the whole dump.

@@ -21,7 +21,7 @@ namespace BribeRix
         /// </summary>
         public string[,] listResults()
         {
-            string[,] results = new string[debugParameters.Count<SensorDebugParameter>(), 2];
+            string[,] results = new string[debugParameters.Count, 2];
             for (int i = 0; i < debugParameters.Count; i++)
             {
                 results[i, 0] = debugParameters[i].nameOfParameter;

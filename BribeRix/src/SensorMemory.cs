@@ -161,7 +161,7 @@ namespace BribeRix
             foreach(KeyValuePair<ushort,byte> cur in _memory)
             {
                 MemoryLocation current = new MemoryLocation();
-                current.address = (ushort)cur.Key;
+                current.address = cur.Key;
                 current.data = cur.Value;
                 result.Add(current);
             }

@@ -145,10 +145,10 @@ namespace EnergyBoard
             // Takes the unsigned number right before " uJ", with its decimal part if any, so a
             // sign is dropped.
             Match match = Regex.Match(line, @"\d+(\.\d+)?(?= uJ)");
-            if (match.Success) uJ = float.Parse(match.Value.ToString(), CultureInfo.InvariantCulture);
+            if (match.Success) uJ = float.Parse(match.Value, CultureInfo.InvariantCulture);
             // The uW value is read the same way, so "12.5 uW" is read as 12.5.
             match = Regex.Match(line, @"\d+(\.\d+)?(?= uW)");
-            if (match.Success) uW = float.Parse(match.Value.ToString(), CultureInfo.InvariantCulture);
+            if (match.Success) uW = float.Parse(match.Value, CultureInfo.InvariantCulture);
         }
 
         /// <summary>

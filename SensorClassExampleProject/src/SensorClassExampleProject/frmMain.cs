@@ -506,7 +506,7 @@ namespace SensorClassExampleProject
                 // splits into "", "T" and "01234.56", giving 1234.56. T is parsed before H so that
                 // a line carrying both computes absolute humidity from this line's temperature.
                 Match stringMatch = Regex.Match(line, @" T \d{5}.\d{2}");
-                Temperature = float.Parse(stringMatch.Value.ToString().Split(' ')[2]);
+                Temperature = float.Parse(stringMatch.Value.Split(' ')[2]);
                 TReceived = true;
                 updateTempChart(Temperature);
             }
@@ -514,7 +514,7 @@ namespace SensorClassExampleProject
             if (Regex.IsMatch(line, @" P \d{5}.\d{2}"))
             {
                 Match stringMatch = Regex.Match(line, @" P \d{5}.\d{2}");
-                Pressure = float.Parse(stringMatch.Value.ToString().Split(' ')[2]);
+                Pressure = float.Parse(stringMatch.Value.Split(' ')[2]);
                 PReceived = true;
                 updatePresChart(Pressure);
             }
@@ -524,7 +524,7 @@ namespace SensorClassExampleProject
                 // \d{5} admits values up to 99999, but UInt16.Parse throws above 65535. The catch
                 // in seb_lineReceived then drops the rest of this line, including the log row.
                 Match stringMatch = Regex.Match(line, @" Z \d{5}");
-                ZFiltered = UInt16.Parse(stringMatch.Value.ToString().Split(' ')[2]);
+                ZFiltered = UInt16.Parse(stringMatch.Value.Split(' ')[2]);
                 ZReceived = true;
                 updateChart(ZFiltered);
             }
@@ -532,18 +532,18 @@ namespace SensorClassExampleProject
             if (Regex.IsMatch(line, @" W \d{5}"))
             {
                 Match stringMatch = Regex.Match(line, @" W \d{5}");
-                PowerMeasurement = UInt16.Parse(stringMatch.Value.ToString().Split(' ')[2]);
+                PowerMeasurement = UInt16.Parse(stringMatch.Value.Split(' ')[2]);
             }
 
             if (Regex.IsMatch(line, @" E \d{5}"))
             {
                 Match stringMatch = Regex.Match(line, @" E \d{5}");
-                EnergyMeasurement = UInt16.Parse(stringMatch.Value.ToString().Split(' ')[2]);
+                EnergyMeasurement = UInt16.Parse(stringMatch.Value.Split(' ')[2]);
             }
             if (Regex.IsMatch(line, @" I \d{5}"))
             {
                 Match stringMatch = Regex.Match(line, @" I \d{5}");
-                CurrentMeasurement = UInt16.Parse(stringMatch.Value.ToString().Split(' ')[2]);
+                CurrentMeasurement = UInt16.Parse(stringMatch.Value.Split(' ')[2]);
                 updateCurrentChart(CurrentMeasurement);
 
                 // Samples of 0 or 1 are charted but left out of the count and the running sum.
@@ -574,13 +574,12 @@ namespace SensorClassExampleProject
             {
                 Match stringMatch = Regex.Match(line, @"\* SRN:\d{6}");
                 // The serial number is the digits after the colon. "* SRN:000123" gives 123.
-                serialNumber = UInt32.Parse(stringMatch.Value.ToString().Split(':')[1]);
+                serialNumber = UInt32.Parse(stringMatch.Value.Split(':')[1]);
                 txtSerialDisp.Text = serialNumber.ToString();
             }
 
             if (Regex.IsMatch(line, @" B \d{6}"))
             {
-                Match stringMatch = Regex.Match(line, @" B \d{6}");
                 // Unlike the other fields, the whole line is split, so the value must be the third
                 // space-separated token of the line itself.
                 serialNumber = UInt32.Parse(line.Split(' ')[2]);
@@ -590,7 +589,7 @@ namespace SensorClassExampleProject
             if (Regex.IsMatch(line, @" H \d{5}.\d{2}"))
             {
                 Match stringMatch = Regex.Match(line, @" H \d{5}.\d{2}");
-                RHumidity = float.Parse(stringMatch.Value.ToString().Split(' ')[2]);
+                RHumidity = float.Parse(stringMatch.Value.Split(' ')[2]);
                 // Absolute humidity in g/m^3 is derived from relative humidity and the last stored
                 // Temperature, rounded to 2 places. At T = 25 and RH = 50, 10^(7.591*25/265.7263)
                 // is about 5.178, and 2.1669*50*6.116*5.178/298.15 gives 11.51. Until a T field
@@ -605,7 +604,7 @@ namespace SensorClassExampleProject
             {
                 Match stringMatch = Regex.Match(line, @" a \d{5}");
                 // 'a' and 'A' replies both update the same filter value.
-                Averaging = UInt16.Parse(stringMatch.Value.ToString().Split(' ')[2]);
+                Averaging = UInt16.Parse(stringMatch.Value.Split(' ')[2]);
                 txtAveragingDisp.Text = Averaging.ToString();
 
                 if (rbBlinkSensor.Checked)
@@ -613,26 +612,26 @@ namespace SensorClassExampleProject
                     // The minimum poll period for Blink grows with the filter value:
                     // Averaging*0.21875 + 6.5 seconds. An Averaging of 16 gives 10 s, and 32 gives
                     // 13.5 s.
-                    PollLimit = ((float)Averaging * 0.21875) + 3.5 + 3;
+                    PollLimit = (Averaging * 0.21875) + 3.5 + 3;
                 }
             }
 
             if (Regex.IsMatch(line, @" A \d{5}"))
             {
                 Match stringMatch = Regex.Match(line, @" A \d{5}");
-                Averaging = UInt16.Parse(stringMatch.Value.ToString().Split(' ')[2]);
+                Averaging = UInt16.Parse(stringMatch.Value.Split(' ')[2]);
                 txtAveragingDisp.Text = Averaging.ToString();
 
                 if (rbBlinkSensor.Checked)
                 {
-                    PollLimit = ((float)Averaging * 0.21875) + 3.5 + 3;
+                    PollLimit = (Averaging * 0.21875) + 3.5 + 3;
                 }
             }
 
             if (Regex.IsMatch(line, @" h \d{5}"))
             {
                 Match stringMatch = Regex.Match(line, @" h \d{5}");
-                zeroCO2 = UInt16.Parse(stringMatch.Value.ToString().Split(' ')[2]);
+                zeroCO2 = UInt16.Parse(stringMatch.Value.Split(' ')[2]);
                 txtZeroCO2Disp.Text = zeroCO2.ToString();
             }
 
@@ -640,14 +639,14 @@ namespace SensorClassExampleProject
             {
                 Match stringMatch = Regex.Match(line, @" \] \d{5}");
                 // ']' and '[' replies both update the pressure compensation value.
-                PressureComp = UInt16.Parse(stringMatch.Value.ToString().Split(' ')[2]);
+                PressureComp = UInt16.Parse(stringMatch.Value.Split(' ')[2]);
                 txtPressCompDisp.Text = PressureComp.ToString();
 
             }
             if (Regex.IsMatch(line, @" \[ \d{5}"))
             {
                 Match stringMatch = Regex.Match(line, @" \[ \d{5}");
-                PressureComp = UInt16.Parse(stringMatch.Value.ToString().Split(' ')[2]);
+                PressureComp = UInt16.Parse(stringMatch.Value.Split(' ')[2]);
                 txtPressCompDisp.Text = PressureComp.ToString();
 
             }
@@ -655,7 +654,7 @@ namespace SensorClassExampleProject
             if (Regex.IsMatch(line, @" c \d{5}"))
             {
                 Match stringMatch = Regex.Match(line, @" c \d{5}");
-                HoursRan = Int32.Parse(stringMatch.Value.ToString().Split(' ')[2]);
+                HoursRan = Int32.Parse(stringMatch.Value.Split(' ')[2]);
                 txtHoursRan.Text = HoursRan.ToString();
             }
 
@@ -1484,7 +1483,7 @@ namespace SensorClassExampleProject
                         // This uses the Averaging value last parsed from an 'a' or 'A' reply, not
                         // the pulse count just entered. The new count affects PollLimit only once
                         // such a reply arrives.
-                        PollLimit = ((float)Averaging * 0.21875) + 3.5 + 3;
+                        PollLimit = (Averaging * 0.21875) + 3.5 + 3;
                         System.Threading.Thread.Sleep(5000);
                         sendCommand("%S 0\r\n");
                         txtAveragingDisp.Text = txtBlinkPulses.Text;
