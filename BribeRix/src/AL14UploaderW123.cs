@@ -94,20 +94,20 @@ namespace BribeRix
                 memory.erasememory();
                 // Files and base addresses are matched by index, so both arrays must stay the same
                 // length and order.
-                string[] fi = new string[6];
-                UInt16[] ac = new UInt16[6];
-                fi[0] = "VFPD.csv";
-                fi[1] = "VFnormalise.CSV";
-                fi[2] = "LinearisationTables.CSV";
-                fi[3] = "VFLinTable.csv";
-                fi[4] = "AdaptiveFilter.csv";
-                fi[5] = "ZeroCorrect.csv";
-                ac[0] = 0x100;
-                ac[1] = 0x900;
-                ac[2] = 0xB00;
-                ac[3] = 0x3100;
-                ac[4] = 0x3300;
-                ac[5] = 0x3500;
+                string[] fileNames = new string[6];
+                UInt16[] startAddresses = new UInt16[6];
+                fileNames[0] = "VFPD.csv";
+                fileNames[1] = "VFnormalise.CSV";
+                fileNames[2] = "LinearisationTables.CSV";
+                fileNames[3] = "VFLinTable.csv";
+                fileNames[4] = "AdaptiveFilter.csv";
+                fileNames[5] = "ZeroCorrect.csv";
+                startAddresses[0] = 0x100;
+                startAddresses[1] = 0x900;
+                startAddresses[2] = 0xB00;
+                startAddresses[3] = 0x3100;
+                startAddresses[4] = 0x3300;
+                startAddresses[5] = 0x3500;
                 UInt16 maxefileaddress = 0;
                 DateTime programstarttime = DateTime.Now;
 
@@ -117,10 +117,10 @@ namespace BribeRix
                     {
                         // The highest end address across all files bounds both the chunked upload
                         // and the final check.
-                        UInt16 endaddressCal = memory.loadFileIntoMemoryMapwithEndAdress(path + fi[o], ac[o]);
+                        UInt16 endaddressCal = memory.loadFileIntoMemoryMapwithEndAdress(path + fileNames[o], startAddresses[o]);
                         if (endaddressCal > maxefileaddress)
                             maxefileaddress = endaddressCal;
-                        OnUploadInformation(string.Format("Loading {0}\r\n",fi[o]));
+                        OnUploadInformation(string.Format("Loading {0}\r\n",fileNames[o]));
                     }
                     
                 }
@@ -139,7 +139,7 @@ namespace BribeRix
                 // The chunk count is floored, and the loop runs one more time to cover the
                 // remainder. For example, with an end of 0x0A80, (0x0A80-0x100)/0x200 gives 4, so
                 // 5 chunks are sent.
-                int chunks = ((maxefileaddress - ac[0]) / defaultupload);
+                int chunks = ((maxefileaddress - startAddresses[0]) / defaultupload);
                 for (int loop = 0; loop <= chunks; loop++)
                 {
                     int retries = 0;
@@ -151,7 +151,7 @@ namespace BribeRix
                         progpercent = 100;
                     ProgressChangedEventArgs progress = new ProgressChangedEventArgs(progpercent, null);
                     this.ReportProgress(progress);
-                    UInt16 lower = (ushort)(ac[0] + loop * defaultupload);
+                    UInt16 lower = (ushort)(startAddresses[0] + loop * defaultupload);
                     UInt16 upper = (ushort)(lower + defaultupload);
                     if (upper > maxefileaddress)
                         upper = maxefileaddress;
@@ -330,7 +330,7 @@ namespace BribeRix
                 OnUploadInformation(string.Format("Checking checksum\r\n"));
                 // Re-checks every chunk after writing, so a chunk that passed its retries but
                 // still differs fails the upload.
-                if (EEPROMWriteCheck(memory, ac[0], maxefileaddress, 0x200) != true)
+                if (EEPROMWriteCheck(memory, startAddresses[0], maxefileaddress, defaultupload) != true)
                 {
                     OnUploadInformation(string.Format("Returning Sensor To Sleep In K 0 Mode\r\n"));
                     sensor.SendStringGetResponse("W 0 0 15\r\n");

@@ -228,12 +228,12 @@ namespace BribeRix
 
             try
             {
-                foreach (MemoryLocation variable in nonChainOfMemLoOutput)
+                foreach (MemoryLocation location in nonChainOfMemLoOutput)
                 {
                     // W 0 writes one byte. The reply repeats the address and data as five-digit
                     // numbers, for example " W 00021 00005".
-                    string command = string.Format("W 0 {0} {1}\r\n", variable.data, variable.address);
-                    string response = string.Format(" W {0:00000} {1:00000}\r\n", variable.address, variable.data);
+                    string command = string.Format("W 0 {0} {1}\r\n", location.data, location.address);
+                    string response = string.Format(" W {0:00000} {1:00000}\r\n", location.address, location.data);
                     string resp = sensor.SendStringGetResponse(command, response, 3);
                     // A pause after each single write before sending the next command.
                     Thread.Sleep(100);

@@ -50,7 +50,7 @@ namespace BribeRix
         /// Runs addValue over every word in the array and returns the running CRC, which is not
         /// reset first.
         /// </summary>
-        uint doStuff(UInt32[] data)
+        uint addValues(UInt32[] data)
         {
 
             foreach (var sum32 in data)

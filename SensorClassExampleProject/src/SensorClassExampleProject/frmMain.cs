@@ -168,15 +168,15 @@ namespace SensorClassExampleProject
         private void frmMain_Load(object sender, EventArgs e)
         {
             //////////////Splash on load///////////////////
-            Splash i = new Splash();
-            i.Show();
-            i.BringToFront();
+            Splash splash = new Splash();
+            splash.Show();
+            splash.BringToFront();
             // DoEvents lets the splash screen paint before the 4 s Sleep blocks the UI thread.
             Application.DoEvents();
             System.Threading.Thread.Sleep(4000);
 
-            i.Hide();
-            i.Close();
+            splash.Hide();
+            splash.Close();
             tooltipSetup();
         }
 
@@ -1785,9 +1785,9 @@ namespace SensorClassExampleProject
         /// The argument is in seconds and is converted to milliseconds: 1.5 becomes 1500. Any value
         /// that rounds to 0 or below stops the timer, because Timer.Interval must be positive.
         /// </summary>
-        private void setPollTimer(Single timespanMs)
+        private void setPollTimer(Single timespanSeconds)
         {
-            int timerVal = Convert.ToInt32(timespanMs * 1000);
+            int timerVal = Convert.ToInt32(timespanSeconds * 1000);
             if (timerVal > 0)
             {
                 timCO2Poll.Interval = timerVal;
@@ -1826,9 +1826,9 @@ namespace SensorClassExampleProject
         #endregion
 
         #region Temptherature Pressure Humidity Polling
-        private void setTHPTimer(Single timespanMs)
+        private void setTHPTimer(Single timespanSeconds)
         {
-            int timerVal = Convert.ToInt32(timespanMs * 1000);
+            int timerVal = Convert.ToInt32(timespanSeconds * 1000);
             if (timerVal > 0)
             {
                 timThpPoll.Interval = timerVal;
