@@ -19,8 +19,8 @@ namespace BribeRix
             // For example, 3456 gives 345600 / 172800 = 2 days.
             TimeSpan periodicAutocal = TimeSpan.FromDays((float)(autocalTrigger * 100) / 172800);
             ushort autocalCounterInit = sensor.read16((ushort)AL_EEPROM.EEP_AUTOCAL_COUNTER_INIT_HI);
-            // First auto-cal is the difference of the two counts. If autocalCounterInit is larger, the result is
-            // negative.
+            // First auto-cal is the difference of the two counts. If autocalCounterInit is larger,
+            // the result is negative.
             TimeSpan firstAutocal = TimeSpan.FromDays((float)((autocalTrigger - autocalCounterInit) * 100) / 172800);
             bool enabled = Convert.ToBoolean(sensor.read8((ushort)AL_EEPROM.EEP_AUTOCAL_INCREMENTOR));
             return new AutoCalInfo(firstAutocal, periodicAutocal, enabled);

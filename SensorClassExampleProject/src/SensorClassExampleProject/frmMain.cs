@@ -706,9 +706,9 @@ namespace SensorClassExampleProject
 
         private void radioI2C_CheckedChanged(object sender, EventArgs e)
         {
-            if (radioI2C.Checked && MessageBox.Show(String.Format("This will disable polling temporarily.\r\nContinue?\r\n"), "Communication Change", MessageBoxButtons.OKCancel) == DialogResult.OK)
+            if (radioI2C.Checked)
             {
-                if (radioI2C.Checked)
+                if (MessageBox.Show(String.Format("This will disable polling temporarily.\r\nContinue?\r\n"), "Communication Change", MessageBoxButtons.OKCancel) == DialogResult.OK)
                 {
                     Cursor.Current = Cursors.WaitCursor;
                     rbStreaming.Checked = true;
@@ -734,13 +734,13 @@ namespace SensorClassExampleProject
                 }
                     Cursor.Current = Cursors.Default;
                 }
-            }
-            else if (radioI2C.Checked)
-            {
-                // Cancel puts UART back without sending its mode commands again.
-                radioUART.CheckedChanged -= radioUART_CheckedChanged;
-                radioUART.Checked = true;
-                radioUART.CheckedChanged += radioUART_CheckedChanged;
+                else
+                {
+                    // Cancel puts UART back without sending its mode commands again.
+                    radioUART.CheckedChanged -= radioUART_CheckedChanged;
+                    radioUART.Checked = true;
+                    radioUART.CheckedChanged += radioUART_CheckedChanged;
+                }
             }
         }
 
