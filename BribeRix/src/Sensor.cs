@@ -439,8 +439,7 @@ namespace BribeRix
             {
                 // A TimeoutException from getAnswer yields "" instead of throwing. Callers that
                 // index into the split reply then fail with IndexOutOfRangeException.
-                string retVal = message.getAnswer();
-                return retVal;
+                return message.getAnswer();
             }
             catch (System.TimeoutException ex)
             {

@@ -555,10 +555,10 @@ namespace SensorClassExampleProject
                     // In Blink mode the sum is divided by 9583.295 times the poll period, where
                     // 9583.295 is twice 4791.6475. For example, a sum of 1,916,659 with a period
                     // of 10 shows 20. An empty or zero poll period leaves the display as it was.
-                    // In the other modes, samples not yet received are
-                    // filled in at 750 each over 4791.6475 slots. For example, 100 samples summing
-                    // to 200000 give (200000 + 4691.6475*750)/4791.6475, about 776.09, shown as
-                    // 776. Convert.ToInt32 rounds to the nearest integer.
+                    // In the other modes, samples not yet received are filled in at 750 each over
+                    // 4791.6475 slots. For example, 100 samples summing to 200000 give
+                    // (200000 + 4691.6475*750)/4791.6475, about 776.09, shown as 776.
+                    // Convert.ToInt32 rounds to the nearest integer.
                     if (rbBlinkSensor.Checked)
                     {
                         double pollTiming;
