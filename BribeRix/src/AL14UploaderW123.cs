@@ -146,7 +146,7 @@ namespace BribeRix
                     OnUploadInformation(string.Format("Uploading chunk {0} of {1}\r\n", loop + 1, chunks + 1));
                     // When chunks is 0 this divides zero by zero in float arithmetic, giving NaN,
                     // and the int conversion of that value is undefined in meaning.
-                    int progpercent = (int)(90.0f * ((float)loop / (float)chunks));
+                    int progpercent = (int)(90.0f * ((float)loop / chunks));
                     if (progpercent > 100)
                         progpercent = 100;
                     ProgressChangedEventArgs progress = new ProgressChangedEventArgs(progpercent, null);

@@ -66,9 +66,9 @@ namespace BribeRix
                 // Waits 600 ms after entering K0 before the first read.
                 Thread.Sleep(600);
             }
-            catch (TimeoutException ex2)
+            catch (TimeoutException ex)
             {
-                throw ex2;
+                throw ex;
             }
             catch (SensorModeChangeFailException ex)
             {
@@ -149,11 +149,11 @@ namespace BribeRix
                     response.add(new SensorDebugParameter(address, bytes.Count(), bytes, name, strValue));
                 }
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
                 // Any read failure ends the loop early. The partial response is still returned,
                 // and the failing address is written to the console.
-                Console.WriteLine(ex3.Message + "\nAttempted to Read from EEPROM location {0}", (int)address);
+                Console.WriteLine(ex.Message + "\nAttempted to Read from EEPROM location {0}", address);
             }
             finally
             {

@@ -39,7 +39,7 @@ namespace BribeRix
                 {
                     // The parsed number only validates the format; every CA version gets the same
                     // getter.
-                    int firmwareVersion2 = Convert.ToInt32(firmware.TrimStart('C', 'A'));
+                    int firmwareVersion = Convert.ToInt32(firmware.TrimStart('C', 'A'));
                     responseGetter = new CAXDebugGetter(sensor);
                 }
             }
@@ -47,13 +47,13 @@ namespace BribeRix
             {
                 throw ex;
             }
-            catch (IncorrectSensorCommandException ex2)
+            catch (IncorrectSensorCommandException ex)
             {
-                throw ex2;
+                throw ex;
             }
-            catch (IncorrectSensorResponseException ex3)
+            catch (IncorrectSensorResponseException ex)
             {
-                throw ex3;
+                throw ex;
             }
             return responseGetter;
         }

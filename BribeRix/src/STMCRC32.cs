@@ -53,10 +53,10 @@ namespace BribeRix
         uint addValues(UInt32[] data)
         {
 
-            foreach (var sum32 in data)
+            foreach (var value in data)
             {
                 // Eight four-bit steps use up all 32 bits of the word.
-                Crc = Crc ^ sum32;
+                Crc = Crc ^ value;
                 Crc = (Crc << 4) ^ CrcTable[Crc >> 28];
                 Crc = (Crc << 4) ^ CrcTable[Crc >> 28];
                 Crc = (Crc << 4) ^ CrcTable[Crc >> 28];

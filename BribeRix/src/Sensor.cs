@@ -1158,8 +1158,7 @@ namespace BribeRix
             // Reads addresses 103, 102, 101 and 100, in that order.
             for (UInt16 bytePos = 103; bytePos > 99; bytePos--)
             {
-                byte b = read8(bytePos);
-                timeBytes.Add(b);
+                timeBytes.Add(read8(bytePos));
             }
             // Bytes were read from address 103 down to 100, so on a little-endian machine the byte
             // at 100 becomes the most significant. A stored count of 86400 gives one day after the

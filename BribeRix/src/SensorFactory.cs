@@ -43,13 +43,13 @@ namespace BribeRix
             {
                 throw ex;
             }
-            catch (IncorrectSensorCommandException ex2)
+            catch (IncorrectSensorCommandException ex)
             {
-                throw ex2;
+                throw ex;
             }
-            catch (IncorrectSensorResponseException ex3)
+            catch (IncorrectSensorResponseException ex)
             {
-                throw ex3;
+                throw ex;
             }
             return absSensor;
         }

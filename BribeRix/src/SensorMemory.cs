@@ -133,8 +133,7 @@ namespace BribeRix
             else
                 lowerByte = 0xFF;
             // Big-endian. If only the upper byte 0x12 is loaded, the result is 0x12FF.
-            ushort result = (ushort)((upperByte * 256) + (lowerByte));
-            return result;
+            return (ushort)((upperByte * 256) + (lowerByte));
 
         }
 

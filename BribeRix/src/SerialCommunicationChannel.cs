@@ -74,8 +74,7 @@ namespace BribeRix
                 // NewLine stays set to this terminator for later ReadLine calls on the port. ReadLine
                 // blocks until the terminator arrives or the port's ReadTimeout expires.
                 _serialPort.NewLine = terminator;
-                String response = _serialPort.ReadLine();
-                return response;
+                return _serialPort.ReadLine();
             }
             finally
             {
